@@ -1,6 +1,4 @@
-using FTChipConfig1._0;
 using Prod_FT1128Debugger;
-using Prod_FT1128Debugger.GUI;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Input;
-using DriverObserver;
 
 namespace Prod_FT1128Debugger
 {

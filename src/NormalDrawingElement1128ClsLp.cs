@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using Prod_FT1007MDebugger;
 using System.Windows.Documents;
 
 namespace Prod_FT1128Debugger
