@@ -26,7 +26,6 @@ namespace Prod_FT1128Debugger
 		public static extern void OutputDebugString(string message);
 
 		private FileScriptParser j;
-		private FileScriptParser commonConfigSetting { get; set; }
 
 		/// <summary>
 		/// Windows device-change message and its arrival/removal event codes, used to react when a
