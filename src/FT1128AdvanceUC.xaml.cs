@@ -196,7 +196,7 @@ namespace Prod_FT1128Debugger
 
             float fLATotalVal = m_sMotorParamCfg.m_sLeadAngleCfg.fLATotalVal;
             strHex = string.Format("{0:N2}", fLATotalVal);
-            textBox_IDCStep.Text = byIDCStep.ToString();
+            textBox_LATotal.Text = strHex;
             // The LA angle is recomputed only when index 1 is selected, because only then are the
             // LA Total controls enabled.
             if ((m_sMotorParamCfg.m_sLeadAngleCfg.byLAFixedEn) == 0x01)

@@ -145,7 +145,35 @@ namespace Prod_FT1128Debugger
 
         private void btn_ReadEfuse_Click(object sender, RoutedEventArgs e)
         {
+            int iRet = 0;
+            string szFilePath = textBox_ReadEfuse.Text;
+            if (szFilePath.Length == 0)
+            {
+                MessageBox.Show("file path is empty, please specify a bin file name to readback");
+                return;
+            }
+            label_EfuseStatus.Content = "Status1:20%...";
+            // Reads 1024 bytes from address 0 into the file.
+            iRet = DllDebuggerAPI.DLL_GPLB32DownloaderReadFlash(szFilePath, 0, 1024);
+            if (iRet != 0)
+            {
+                MessageBox.Show("Read fail", "Read File Setting", MessageBoxButton.OK);
+                return;
+            }
+            System.Threading.Thread.Sleep(10);
+            label_EfuseStatus.Content = "Status1:50%...";
 
+            iRet = mainWindow.WriteEfuse2Bin(false, szFilePath);
+            if (iRet != 0)
+            {
+                label_EfuseStatus.Content = "Status1:70%...Log efuse fail";
+                return;
+            }
+            mainWindow.CalcCrcVal();
+            label_readEfuseAdmin.Content = string.Format("0x{0:X4}", mainWindow.m_wTgtSrcVal);
+
+            label_EfuseStatus.Content = "Status1:100%.Read efuse successfully";
+            mainWindow.LogReadEfueToTxt();
         }
     }
 }

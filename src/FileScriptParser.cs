@@ -256,8 +256,7 @@ namespace Prod_FT1128Debugger
         public byte m_byLAMax3 { get; set; }
         public byte m_byIDCStep3 { get; set; }
         /// <summary>
-        /// Read from VSP3 on load, but SaveBELBERO_MVConfig writes no VSP3 element. A file saved
-        /// from this family and loaded again therefore gives 0 here.
+        /// Read from and written to the VSP3 element.
         /// </summary>
         public float m_fVSP3 { get; set; }
         public byte m_byTsdEn3 { get; set; }
@@ -670,9 +669,7 @@ namespace Prod_FT1128Debugger
                 m_byClockCoffeSet = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/ClkCoffeSet"));
 
                 // These three settings may be missing from older files, so each is read only if
-                // its element exists. The defaults are 0, 0 and 1. None of the three is written by
-                // SaveFT1128Config, so after a save and reload they always come back as these
-                // defaults.
+                // its element exists. The defaults are 0, 0 and 1.
                 if(doc.SelectSingleNode("/UserConfig/SminHyster") != null)
                     m_bySminHyster = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/SminHyster"));
                 else
@@ -773,8 +770,7 @@ namespace Prod_FT1128Debugger
                 m_byVthermalUpdate = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/VthermalUpdate"));
                 m_byThermalDeteHyst = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/ThermalDeteHyst"));
 
-                // These elements are optional, with defaults of 0, 0 and 1. SaveFT1007S1Config
-                // does not write them, so they never survive a save.
+                // These elements are optional, with defaults of 0, 0 and 1.
                 if (doc.SelectSingleNode("/UserConfig/SminHyster2") != null)
                     m_bySminHyster2 = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/SminHyster2"));
                 else
@@ -908,8 +904,7 @@ namespace Prod_FT1128Debugger
                 // matter, since these reads do not depend on one another.
                 m_byLogEn3 = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/LogEn3"));
 
-                // These elements are optional, with defaults of 0, 0 and 1. SaveBELBERO_MVConfig
-                // does not write them.
+                // These elements are optional, with defaults of 0, 0 and 1.
                 if (doc.SelectSingleNode("/UserConfig/SminHyster3") != null)
                     m_bySminHyster3 = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/SminHyster3"));
                 else
@@ -925,8 +920,7 @@ namespace Prod_FT1128Debugger
                     m_byRestartPWM3 = 1;
 
                 // This reads seven more Hall and output settings, each defaulting when its element
-                // is missing. They are not saved by SaveBELBERO_MVConfig, so a file from this tool
-                // always yields the defaults.
+                // is missing.
                 CheckFT1007MVRootsExist(strConfigFile);
 
             }
@@ -1101,8 +1095,7 @@ namespace Prod_FT1128Debugger
                 m_byIDCStep4 = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/IDCStep4"));
                 m_fVSP4 = ReadXMLFloatValue((XmlElement)doc.SelectSingleNode("/UserConfig/VSP4"));//float
                 
-                // Only SminHyster4 is optional here, with a default of 0. It is not written back
-                // on save.
+                // Only SminHyster4 is optional here, with a default of 0.
                 if (doc.SelectSingleNode("/UserConfig/SminHyster4") != null)
                     m_bySminHyster4 = ReadXMLByteValue((XmlElement)doc.SelectSingleNode("/UserConfig/SminHyster4"));
                 else
@@ -1215,8 +1208,7 @@ namespace Prod_FT1128Debugger
 
 
         /// <summary>
-        /// Writes the FT1128 set. SminHyster, LADelayed and RestartPWM are not written, so a reload
-        /// gives their defaults.
+        /// Writes the FT1128 set, every element LoadFT1128Config reads.
         /// </summary>
         public int SaveFT1128Config(string strCfgFileName)
         {
@@ -1320,6 +1312,9 @@ namespace Prod_FT1128Debugger
                 WriteXMLIntValue(doc, root, "PiRation", m_byPiRation);
                 WriteXMLIntValue(doc, root, "ClkCoffeSet", m_byClockCoffeSet);
                 WriteXMLIntValue(doc, root, "LogEn", m_byLogEn);
+                WriteXMLIntValue(doc, root, "SminHyster", m_bySminHyster);
+                WriteXMLIntValue(doc, root, "LADelayed", m_byLADelayed);
+                WriteXMLIntValue(doc, root, "RestartPWM", m_byRestartPWM);
 
                 doc.AppendChild(root);
                 doc.Save(m_ConfigFile);
@@ -1333,8 +1328,8 @@ namespace Prod_FT1128Debugger
 
 
         /// <summary>
-        /// Writes the FT1007S1 set. The optional elements SminHyster2, LADelayed2 and RestartPWM2
-        /// are not included.
+        /// Writes the FT1007S1 set, the optional elements SminHyster2, LADelayed2 and RestartPWM2
+        /// included.
         /// </summary>
         public int SaveFT1007S1Config(string strCfgFileName)
         {
@@ -1381,6 +1376,9 @@ namespace Prod_FT1128Debugger
                 WriteXMLIntValue(doc, root, "VthermalUpdate", m_byVthermalUpdate);
                 WriteXMLIntValue(doc, root, "ThermalDeteHyst", m_byThermalDeteHyst);
                 WriteXMLIntValue(doc, root, "LogEn2", m_byLogEn2);
+                WriteXMLIntValue(doc, root, "SminHyster2", m_bySminHyster2);
+                WriteXMLIntValue(doc, root, "LADelayed2", m_byLADelayed2);
+                WriteXMLIntValue(doc, root, "RestartPWM2", m_byRestartPWM2);
                 
                 doc.AppendChild(root);
                 doc.Save(m_ConfigFile);
@@ -1393,8 +1391,8 @@ namespace Prod_FT1128Debugger
         }
 
         /// <summary>
-        /// Writes the BELBERO_MV set. VSP3, the optional elements and the seven Hall and output
-        /// settings read by CheckFT1007MVRootsExist are not written.
+        /// Writes the BELBERO_MV set, VSP3, the optional elements and the seven Hall and output
+        /// settings read by CheckFT1007MVRootsExist included.
         /// </summary>
         public int SaveBELBERO_MVConfig(string strCfgFileName)
         {
@@ -1463,6 +1461,7 @@ namespace Prod_FT1128Debugger
                 WriteXMLIntValue(doc, root, "IDCMin3", m_byIDCMin3);
                 WriteXMLIntValue(doc, root, "LAMax3", m_byLAMax3);
                 WriteXMLIntValue(doc, root, "IDCStep3", m_byIDCStep3);
+                WriteXMLFloatValue(doc, root, "VSP3", m_fVSP3);
                 WriteXMLIntValue(doc, root, "TsdEn3", m_byTsdEn3);
                 WriteXMLIntValue(doc, root, "FREx3", m_byFREx3);
                 WriteXMLIntValue(doc, root, "FRDelSet3", m_byFRDelSet3);
@@ -1493,6 +1492,16 @@ namespace Prod_FT1128Debugger
                 WriteXMLIntValue(doc, root, "PiRation3", m_byPiRation3);
                 WriteXMLIntValue(doc, root, "ClkCoffeSet3", m_byClockCoffeSet3);
                 WriteXMLIntValue(doc, root, "LogEn3", m_byLogEn3);
+                WriteXMLIntValue(doc, root, "SminHyster3", m_bySminHyster3);
+                WriteXMLIntValue(doc, root, "LADelayed3", m_byLADelayed3);
+                WriteXMLIntValue(doc, root, "RestartPWM3", m_byRestartPWM3);
+                WriteXMLIntValue(doc, root, "HallSigFil3", m_byHallSigFil3);
+                WriteXMLIntValue(doc, root, "HallPPOffset3", m_byHallPPOffset3);
+                WriteXMLIntValue(doc, root, "HallInsenseChg3", m_byHallInsenseChg3);
+                WriteXMLIntValue(doc, root, "HallPPOffsetSel3", m_byHallPPOffsetSel3);
+                WriteXMLIntValue(doc, root, "HallInsenseEn3", m_byHallInsenseEn3);
+                WriteXMLIntValue(doc, root, "HallPPOffsetDisable3", m_byHallPPOffsetDisable3);
+                WriteXMLIntValue(doc, root, "OutputRotate3", m_byOutputRotate3);
 
                 doc.AppendChild(root);
                 doc.Save(m_ConfigFile);
@@ -1505,7 +1514,7 @@ namespace Prod_FT1128Debugger
         }
 
         /// <summary>
-        /// Writes the FT3107 set. SminHyster4 is not written.
+        /// Writes the FT3107 set, SminHyster4 included.
         /// </summary>
         public int SaveFT3107Config(string strCfgFileName)
         {
@@ -1612,6 +1621,7 @@ namespace Prod_FT1128Debugger
                 WriteXMLIntValue(doc, root, "IDCStep4", m_byIDCStep4);
                 WriteXMLFloatValue(doc, root, "VSP4", m_fVSP4);
                 WriteXMLIntValue(doc, root, "LogEn4", m_byLogEn4);
+                WriteXMLIntValue(doc, root, "SminHyster4", m_bySminHyster4);
                 
                 doc.AppendChild(root);
                 doc.Save(m_ConfigFile);
