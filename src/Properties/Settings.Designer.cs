@@ -2,7 +2,7 @@ namespace Prod_FT1128Debugger.Properties
 {
     /// <summary>
     /// User settings kept between runs (Settings.settings): the auto/manual mode, the chip type,
-    /// the last config file and the last write-bin folder.
+    /// the last config file and the last write-bin file.
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
