@@ -11,15 +11,7 @@ namespace Prod_FT1128Debugger.Tests
     /// </summary>
     public class ConfigFileTests
     {
-        private static readonly string Source = File.ReadAllText(Path.Combine(RepoRoot(), "src", "FileScriptParser.cs"));
-
-        private static string RepoRoot()
-        {
-            string dir = System.AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "src", "FileScriptParser.cs")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
+        private static readonly string Source = File.ReadAllText(Path.Combine(RepoFiles.SrcDir, "FileScriptParser.cs"));
 
         private static string MethodBody(string strName)
         {

@@ -14,15 +14,7 @@ namespace Prod_FT1128Debugger.Tests
     /// </summary>
     public class StringResourcesTests
     {
-        private static readonly string SrcDir = Path.Combine(RepoRoot(), "src");
-
-        private static string RepoRoot()
-        {
-            string dir = System.AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "src", "StringResources.xaml")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
+        private static readonly string SrcDir = RepoFiles.SrcDir;
 
         private static List<KeyValuePair<string, string>> Entries()
         {
