@@ -942,10 +942,13 @@ namespace Prod_FT1128Debugger
                 ushort wSminDuty = (ushort)fSminDuty;
                 // End.
 
-                byte byLowValue = byte.Parse(textBox_VLow.Text);
+                byte byLowValue, byRangeValue;
+                if (!byte.TryParse(textBox_VLow.Text, out byLowValue) || !byte.TryParse(textBox_VRange.Text, out byRangeValue))
+                {
+                    return;
+                }
                 byte by100Rpm = m_sMotorParamCfg.m_sOtherCfg.byCL100Rpm;
                 ushort wLowDisplay = (ushort)(byLowValue * (1 + by100Rpm) * 45);
-                byte byRangeValue = byte.Parse(textBox_VRange.Text);
                 ushort wRangePlus = (ushort)(byRangeValue * (1 + by100Rpm) * 45);
 
                 // Mode index 1 reads as zero RPM below the duty floor. The other mode holds VLow
