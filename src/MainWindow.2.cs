@@ -233,9 +233,9 @@ namespace Prod_FT1128Debugger
             // must keep the step at least 1. Example: byIDCMin 55, byIDCStep 10 gives (255-55)/10
             // = 20 steps.
             wStep = (ushort)((255 - byIDCMin) / byIDCStep);         //Actual lead angle step
-            // The byte cast wraps sums above 255, so a large step count plus byLAMin can wrap to a
-            // small value and pass the 63 check.
-            byte byMinLA = (byte)(wStep + byLAMin);             //Min calculated lead angle
+            // The sum is kept as an int, so a large step count plus byLAMin stays above the 63
+            // check.
+            int byMinLA = wStep + byLAMin;             //Min calculated lead angle
             // A result below 63 passes at once, so the current-limit check below only runs when
             // the full 255 span would reach 63 or more.
             if (byMinLA < 63)
@@ -258,10 +258,10 @@ namespace Prod_FT1128Debugger
 
                     // The span now ends at the current-limit DAC code instead of 255. Example:
                     // 153.6 with byIDCMin 55 and byIDCStep 10 gives (153.6-55)/10 truncated to 9.
-                    // A DAC code below byIDCMin gives a negative value, and the ushort cast of a
-                    // negative float is not a usable step count.
-                    ushort wVal = (ushort)((fILimitDAC - byIDCMin) / byIDCStep);
-                    byte byMaxLA = (byte)(wVal + byLAMin);
+                    // A DAC code below byIDCMin gives a negative value, which counts as zero
+                    // steps.
+                    ushort wVal = (ushort)Math.Max(0f, (fILimitDAC - byIDCMin) / byIDCStep);
+                    int byMaxLA = wVal + byLAMin;
                     if (byMaxLA < 63)
                     {
                         nRet = 0;
@@ -336,9 +336,9 @@ namespace Prod_FT1128Debugger
             // keep both sources in mind when moving fields.
             byte byIDCMin = m_sMotorParamCfg.m_sOtherCfg2.byIDCMin;
             byte byLAMin = m_sMotorParamCfg.m_sLeadAngleCfg2.byLAMin; //min lead angle
-            // Same zero-step and byte-wrap rules as CheckLATotalValidation apply here.
+            // Same zero-step rule as CheckLATotalValidation applies here.
             ushort wStep = (ushort)((255 - byIDCMin) / byIDCStep);          //Actual lead angle step             
-            byte byVal = (byte)(byLAMin + wStep);                 //Min calculated lead angle
+            int byVal = byLAMin + wStep;                 //Min calculated lead angle
             if (byVal < 63)
             {
                 nRet = 0;
@@ -364,9 +364,9 @@ namespace Prod_FT1128Debugger
             byte byIDCStep = m_sMotorParamCfg.m_sLeadAngleCfg4.byIDCStep;
             byte byIDCMin = m_sMotorParamCfg.m_sLeadAngleCfg4.byIDCMin;
             byte byLAMin = m_sMotorParamCfg.m_sLeadAngleCfg4.byLAMin; //min lead angle
-            // Same zero-step and byte-wrap rules as CheckLATotalValidation apply here.
+            // Same zero-step rule as CheckLATotalValidation applies here.
             ushort wStep = (ushort)((255 - byIDCMin) / byIDCStep);          //Actual lead angle step             
-            byte byVal = (byte)(byLAMin + wStep);                 //Min calculated lead angle
+            int byVal = byLAMin + wStep;                 //Min calculated lead angle
             if (byVal < 63)
             {
                 nRet = 0;
