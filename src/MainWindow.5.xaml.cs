@@ -607,15 +607,11 @@ namespace Prod_FT1128Debugger
 
             // When in enumeration function (before call dll function), the devcie was be pulled out.
             #region
-            if (i32Flag == 1)
+            if (i32Flag != 0)
             {
-                if (iOldDeviceCnt > 0)
+                if (iDeviceCnt == iOldDeviceCnt)
                     return true;
-            }
-            if (i32Flag == 2)
-            {
-                if (iOldDeviceCnt <= 0)
-                    return true;
+                i32Flag = (iDeviceCnt > iOldDeviceCnt) ? 1 : 2;
             }
             #endregion
 
@@ -668,10 +664,9 @@ namespace Prod_FT1128Debugger
                 CDevListItemData DevItem;
                 for (iidx = 0; iidx < iDeviceCnt; iidx++)
                 {
-                    // When m_DevList is not empty it is indexed by the DLL device index, so it is
-                    // expected to hold at least iDeviceCnt entries; entries not in WS_IDLE are
-                    // skipped and not added again.
-                    if (m_DevList.Count > 0)
+                    // m_DevList is indexed by the DLL device index; existing entries not in
+                    // WS_IDLE are skipped and not added again.
+                    if (iidx < m_DevList.Count)
                     {
                         DevItem = m_DevList.ElementAt(iidx);
                         if (DevItem.DevWorkState != CDevListItemData.WORKER_STATE.WS_IDLE)
