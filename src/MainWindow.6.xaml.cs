@@ -554,7 +554,7 @@ namespace Prod_FT1128Debugger
             string path = strCodeFile;
             if (System.IO.File.Exists(path))
             {
-                MessageBox.Show("file does not exist.");
+                MessageBox.Show("file already exists.");
                 return 1;
             }
             m_strWriteBinFile = strCodeFile;
