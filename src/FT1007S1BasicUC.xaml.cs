@@ -1010,10 +1010,10 @@ namespace Prod_FT1128Debugger
             byte byIdcMin = this.m_sMotorParamCfg.m_sOtherCfg2.byIDCMin;
             byte byLAMin = (byte)this.m_sMotorParamCfg.m_sLeadAngleCfg2.byLAMin;
 
-            // Divides by the stored IDCStep, which must be non-zero. The byte casts wrap for sums
-            // above 255.
+            // Divides by the stored IDCStep, which must be non-zero. The sum is kept as an int,
+            // so it does not wrap above 255.
             byte byCount = (byte)((255 - byIdcMin) / byUserIdcStep);
-            byte byTempLA = (byte)(byLAMin + byCount);
+            int byTempLA = byLAMin + byCount;
 
             if (byTempLA < 63)
                 wRet = 0;

@@ -657,8 +657,8 @@ namespace Prod_FT1128Debugger
             // This uses the values stored in the configuration, not the text boxes. An IDC edit
             // that failed validation therefore does not affect the result.
             UInt16 iTemp = (UInt16)((255 - byIDCMin) / (byIDCStep));
-            // The byte cast wraps sums above 255, so a very large LAMin can wrap below 0x3F.
-            byte byLATotalRange = (byte)(iTemp + byLAMin);
+            // The sum is kept as an int, so a very large LAMin stays at or above 0x3F.
+            int byLATotalRange = iTemp + byLAMin;
 
             if (byLATotalRange < 0x3F)
                 iRange = 0;
@@ -679,8 +679,9 @@ namespace Prod_FT1128Debugger
                     float ITemp1 = (float)(Temp / 0.5 * 256);
                     // Example: with the 153.6 above, IDCMin 0 and step 5, the result is 30. Added
                     // to LAMin 0, that is under 63, so the result is 0.
-                    UInt16 ITemp = (UInt16)((ITemp1 - byIDCMin) / (byIDCStep));
-                    byte byLATotalRangeTemp = (byte)(ITemp + byLAMin);
+                    // A code below IDCMin counts as zero steps.
+                    UInt16 ITemp = (UInt16)Math.Max(0f, (ITemp1 - byIDCMin) / (byIDCStep));
+                    int byLATotalRangeTemp = ITemp + byLAMin;
                     if (byLATotalRangeTemp < 0x3F)
                         iRange = 0;
                     else
