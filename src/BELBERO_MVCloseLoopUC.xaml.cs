@@ -970,11 +970,14 @@ namespace Prod_FT1128Debugger
                 }
                 wVerDispInterval = (ushort)byVSlopeStart;
 
-                // byte.Parse throws if the box holds text that is not a 0..255 number.
-                byte byVLow = byte.Parse(textBox_VLow.Text);
+                // Text that is not a 0..255 number leaves the labels as they are.
+                byte byVLow, byVRange1;
+                if (!byte.TryParse(textBox_VLow.Text, out byVLow) || !byte.TryParse(textBox_VRange.Text, out byVRange1))
+                {
+                    return;
+                }
                 byte by100Rpm = m_sMotorParamCfg.m_sOtherCfg3.byCL100Rpm;
                 ushort wVLow1 = (ushort)(byVLow * (1 + by100Rpm) * 45);
-                byte byVRange1 = byte.Parse(textBox_VRange.Text);
                 ushort wVRange = (ushort)(byVRange1 * (1 + by100Rpm) * 45);
                 if (comboBox_CloseLoopMode.SelectedIndex == 1)
                 {

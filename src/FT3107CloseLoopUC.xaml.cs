@@ -1644,14 +1644,17 @@ namespace Prod_FT1128Debugger
                     ushort wUpBound = (ushort)fTempUpBound;
 
                     // Reads the raw Set boxes, not the stored config, so the readout follows
-                    // whatever text is currently typed. The parse throws if a box is empty or not
-                    // a number.
-                    byte byTempLower = (byte)(byte.Parse(textBox_VLow.Text));
+                    // whatever text is currently typed. A box that is empty or not a 0..255
+                    // number leaves the labels as they are.
+                    byte byTempLower, byTempUpper;
+                    if (!byte.TryParse(textBox_VLow.Text, out byTempLower) || !byte.TryParse(textBox_VRange.Text, out byTempUpper))
+                    {
+                        return;
+                    }
                     byte byCL100RPM = m_sMotorParamCfg.m_sOtherCfg4.byCL100RPM;
                     // Uses the same RPM scaling as HandleVLowShow: raw*(1+byCL100RPM)*50. With
                     // byCL100RPM 1, raw 4 gives 400 RPM.
                     ushort wLower = (ushort)(byTempLower * (1 + byCL100RPM) * 50);
-                    byte byTempUpper = (byte)(byte.Parse(textBox_VRange.Text));
                     ushort wUpper = (ushort)(byTempUpper * (1 + byCL100RPM) * 50);
                     
 
