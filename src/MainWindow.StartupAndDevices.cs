@@ -306,11 +306,11 @@ namespace Prod_FT1128Debugger
             BackgroundWorker worker = sender as BackgroundWorker;
 
             // The worker's return value becomes e.Result; CompleteWork treats 0 as success.
-            e.Result = ComputeFibonacci(worker, e);
+            e.Result = DoBackgroundWork(worker, e);
 
         }
 
-        private int ComputeFibonacci(
+        private int DoBackgroundWork(
             object sender,
             DoWorkEventArgs e)
         {
