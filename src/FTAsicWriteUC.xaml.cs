@@ -32,7 +32,7 @@ namespace Prod_FT1128Debugger
             mainWindow = (MainWindow)Application.Current.MainWindow;
             // 0x07 is the default chip mode until SetCurrentBodyType is called. It selects the
             // FT3206 file names.
-            m_byChipMode = 0x07;
+            m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3206;
             InitUserCtrl();
         }
 
@@ -96,23 +96,23 @@ namespace Prod_FT1128Debugger
             m_byChipMode = byBodyIdx;
             byte byIdx = 0;
 
-            if (m_byChipMode == 0x07)
+            if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
                 byIdx = 0x07;
             }
-            else if (m_byChipMode == 0x08)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
                 byIdx = 0x08;
             }
-            else if (m_byChipMode == 0x09)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
                 byIdx = 0x09;
             }
-            else if (m_byChipMode == 0x0a)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
                 byIdx = 0x0a;
             }
-            else if (m_byChipMode == 0x0b)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
             {
                 byIdx = 0x0b;
             }
@@ -182,26 +182,26 @@ namespace Prod_FT1128Debugger
             // second get the same name.
             string strData = string.Format("{0:yyyyMMdd_HHmmss}", DateTime.Now);
 
-            if (m_byChipMode == 0x07)
+            if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\FT3206_"+ strData + ".bin";
             }
-            else if (m_byChipMode == 0x08)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
                    strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\FT1128_" + strData + ".bin";
 
             }
-            else if (m_byChipMode == 0x09)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
             strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\BELBERO_HV_" + strData + ".bin";
 
             }
-            else if (m_byChipMode == 0x0a)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
             strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\BELBERO_MV_" + strData + ".bin";
 
             }
-            else if (m_byChipMode == 0x0b)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
             {
                 // There is no underscore before the timestamp here, unlike the other chip names.
                 // An unmatched mode leaves strData as the bare timestamp, a relative file name.
@@ -339,19 +339,19 @@ namespace Prod_FT1128Debugger
             int iret = 0;
             string strData;
 
-            if (m_byChipMode == 0x07)
+            if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Ft3206ReadEfuse.bin";
             }
-            else if (m_byChipMode == 0x08)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Ft1128ReadEfuse.bin";
             }
-            else if (m_byChipMode == 0x09)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Belbero_HVReadEfuse.bin";
             }
-            else if (m_byChipMode == 0x0a)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Belbero_MVReadEfuse.bin";
             }
@@ -486,22 +486,22 @@ namespace Prod_FT1128Debugger
             byte byRet = 0x00;
             string strData;
 
-            if (m_byChipMode == 0x07)
+            if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
                      strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Ft3206ReadEfuse.bin";
 
             }
-            else if (m_byChipMode == 0x08)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Ft1128ReadEfuse.bin";
 
             }
-            else if (m_byChipMode == 0x09)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Belbero_HVReadEfuse.bin";
 
             }
-            else if (m_byChipMode == 0x0a)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
                 strData = System.Environment.CurrentDirectory + "\\UserConfigFile\\Belbero_MVReadEfuse.bin";
 

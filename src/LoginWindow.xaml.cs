@@ -56,7 +56,7 @@ namespace Prod_FT1128Debugger
                // The chip mode picks which settings dialog opens: 8, 9, 10 or 11. For any other
                // mode nothing opens, no message is shown, the login window stays open and 0 is
                // returned.
-               if(mainWindow.m_byChipMode == 8)
+               if(mainWindow.m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                {
                   //弹出FT1128特殊功能配置窗口
                   FT1128SpecialSettingWindow specialSetting = new FT1128SpecialSettingWindow();
@@ -73,7 +73,7 @@ namespace Prod_FT1128Debugger
                   specialSetting.ShowDialog();
                   this.Close();
                }
-               else if(mainWindow.m_byChipMode == 9)
+               else if(mainWindow.m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
                {
                   //弹出FT1007S1特殊功能配置窗口
                   FT1007S1SpecialSettingWindow specialSetting = new FT1007S1SpecialSettingWindow();
@@ -85,7 +85,7 @@ namespace Prod_FT1128Debugger
                   specialSetting.ShowDialog();
                   this.Close();
                }
-               else if(mainWindow.m_byChipMode == 10)
+               else if(mainWindow.m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
                {
                   //弹出FT1007_MV特殊功能配置窗口
                   BELBERO_MVSpecialSettingWindow specialSetting = new BELBERO_MVSpecialSettingWindow();
@@ -97,7 +97,7 @@ namespace Prod_FT1128Debugger
                   specialSetting.ShowDialog();
                   this.Close();
                }
-               else if(mainWindow.m_byChipMode == 11)
+               else if(mainWindow.m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
                {
                   //弹出FT3107特殊功能配置窗口
                   FT3107SpecialSettingWindow specialSetting = new FT3107SpecialSettingWindow();

@@ -106,12 +106,12 @@ namespace Prod_FT1128Debugger
 				// Page refresh is chosen by m_byChipMode (7 to 11), not by BoardType, so the pages
 				// cleared above and the pages refreshed here match only when the mode follows the
 				// chip type.
-				if(m_byChipMode == 7)  
+				if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)  
 				{
 				    m_ucFt3206BasicPg.UpdateParaToUI();
 				    m_ucFt3206BasicPg.UpdateUserConfigToUI();					
 				}
-				else if(m_byChipMode == 8)  
+				else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)  
 				{
 					m_ucFt1128Basicpg.UpdateParaToUI();
 					m_ucFt1128AdvPg.UpdateParaToUI();
@@ -121,12 +121,12 @@ namespace Prod_FT1128Debugger
 					m_ucFt1128AdvPg.UpdateUserConfigToUI();
 					m_ucFt1128CloseLoopPg.UpdateUserConfigToUI();
 				}
-				else if(m_byChipMode == 9) 
+				else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV) 
 				{
 			        m_ucFt1007S1BasicPg.UpdateParaToUI();				    
 				    m_ucFt1007S1BasicPg.UpdateUserConfigToUI();					
 			    }
-				else if(m_byChipMode == 10) 
+				else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV) 
 				{
 					m_ucBelbero_MVBasicpg.UpdateParaToUI();
 					m_ucBelbero_MVAdvPg.UpdateParaToUI();
@@ -135,7 +135,7 @@ namespace Prod_FT1128Debugger
 					m_ucBelbero_MVAdvPg.UpdateUserConfigToUI();
 					m_ucBelbero_MVCloseLoopPg.UpdateUserConfigToUI();
 				}
-				else if(m_byChipMode == 11) 
+				else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107) 
 				{
 					m_ucFt3107Basicpg.UpdateParaToUI();
 					m_ucFt3107AdvPg.UpdateParaToUI();
@@ -166,26 +166,26 @@ namespace Prod_FT1128Debugger
      		
 			// Only the basic and advanced pages are copied back; the close-loop pages are not read
 			// on save.
-			if(m_byChipMode == 7)  
+			if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)  
 			{
 			  m_ucFt3206BasicPg.ConverUIToParam();
 			}
-			else if(m_byChipMode== 8)  
+			else if(m_byChipMode== SelectChipDevPage2Window.EFUSE_FT1128)  
 			{
 			  m_ucFt1128Basicpg.ConverUIToParam();
 			  m_ucFt1128AdvPg.ConverUIToParam();
 			}
-			else if(m_byChipMode == 9) 
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV) 
 			{
 			  m_ucFt1007S1BasicPg.ConverUIToParam();
 			}
 			
-			else if(m_byChipMode == 10) //BELBERO
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV) //BELBERO
 			{
 			  m_ucBelbero_MVBasicpg.ConverUIToParam();
 			  m_ucBelbero_MVAdvPg.ConverUIToParam();
 			}
-			else if(m_byChipMode == 11) //FT3107
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107) //FT3107
 			{
 			  m_ucFt3107Basicpg.ConverUIToParam();
 			  m_ucFt3107AdvPg.ConverUIToParam();
@@ -241,23 +241,23 @@ namespace Prod_FT1128Debugger
             string strgerPath = filename;		
 			// A mode outside 7 to 11 writes nothing and returns 0, which the caller treats as
 			// success.
-			if(m_byChipMode == 7)
+			if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
 			{
 			    iResult = commonConfigSetting.SaveConfig(strgerPath);
 			}
-			else if(m_byChipMode == 8)   
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)   
 			{
 			    iResult = commonConfigSetting.SaveFT1128Config(strgerPath);
 			}
-			else if(m_byChipMode == 9)   
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)   
 			{
 			    iResult = commonConfigSetting.SaveFT1007S1Config(strgerPath); 
 			}
-			else if(m_byChipMode == 10)   
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)   
 			{
 			    iResult = commonConfigSetting.SaveBELBERO_MVConfig(strgerPath); 
 			}
-			else if(m_byChipMode == 11)   
+			else if(m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)   
 			{
 			    iResult = commonConfigSetting.SaveFT3107Config(strgerPath);
 			}

@@ -23,7 +23,7 @@ namespace Prod_FT1128Debugger
         {
             string readEfuseLogFile = System.Environment.CurrentDirectory + "\\UserConfigFile\\Ft3206ReadEfuse.bin";
 
-            if (m_byChipMode==7)
+            if (m_byChipMode==SelectChipDevPage2Window.EFUSE_FT3206)
             {
                 m_strReadBinFile = readEfuseLogFile;
                 int iRet = 0;
@@ -137,11 +137,11 @@ namespace Prod_FT1128Debugger
                 WriteEfuse2Bin(false, m_strReadBinFile);
                 // This branch only runs with m_byChipMode 7, so the size is always 128 here; the
                 // mode 8 case cannot be reached from this handler.
-                if (m_byChipMode == 7)
+                if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
                 {
                     wEfuseSize = 128;
                 }
-                else if (m_byChipMode == 8)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                 {
                     wEfuseSize = 256;
                 }
@@ -197,14 +197,14 @@ namespace Prod_FT1128Debugger
             m_byTabIndex = 0;
             // Modes 7 and 9 have only the write page at tab 1; modes 8, 10 and 11 place it at tab
             // 3.
-            if ((m_byChipMode==7)|| (m_byChipMode == 9))
+            if ((m_byChipMode==SelectChipDevPage2Window.EFUSE_FT3206)|| (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV))
             {
                 if (byTabIndex == 1)
                 {
                     m_ucAsicWritePg.SetCurrentBodyType(m_byChipMode);
                 }
             }
-            else if (m_byChipMode == 8)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
                 if (byTabIndex == 1)
                 {
@@ -221,7 +221,7 @@ namespace Prod_FT1128Debugger
                     m_ucAsicWritePg.SetCurrentBodyType(m_byChipMode);
                 }
             }
-            else if (m_byChipMode == 10)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
                 if (byTabIndex == 1)
                 {
@@ -238,7 +238,7 @@ namespace Prod_FT1128Debugger
                     m_ucAsicWritePg.SetCurrentBodyType(m_byChipMode);
                 }
             }
-            else if (m_byChipMode == 11)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
             {
                 if (byTabIndex == 1)
                 {
@@ -313,7 +313,7 @@ namespace Prod_FT1128Debugger
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
             // Mode 7 ignores this shortcut, so the login window never opens in that mode.
-            if (m_byChipMode==7)
+            if (m_byChipMode==SelectChipDevPage2Window.EFUSE_FT3206)
             {
                 return;
             }

@@ -52,11 +52,11 @@ namespace Prod_FT1128Debugger
 
                     // m_byChipMode values 7 to 11 each pick one page group; any other value loads
                     // no page defaults and leaves bFlags true.
-                    if (m_byChipMode == 7) // FT3206 No Spec, so directly Load Default config
+                    if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206) // FT3206 No Spec, so directly Load Default config
                     {
                         bFlags = m_ucFt3206BasicPg.LoadDefaultConfig();
                     }
-                    else if (m_byChipMode == 8)
+                    else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                     {
                         // Each call overwrites bFlags, so only the close-loop page's result
                         // reaches the caller; a failure on the basic or advanced page is lost.
@@ -64,17 +64,17 @@ namespace Prod_FT1128Debugger
                         bFlags = m_ucFt1128AdvPg.LoadDefaultConfig();
                         bFlags = m_ucFt1128CloseLoopPg.LoadDefaultConfig();
                     }
-                    else if (m_byChipMode == 9)
+                    else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
                     {
                         bFlags = m_ucFt1007S1BasicPg.LoadDefaultConfig();
                     }
-                    else if (m_byChipMode == 10)
+                    else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
                     {
                         bFlags = m_ucBelbero_MVBasicpg.LoadDefaultConfig();
                         bFlags = m_ucBelbero_MVAdvPg.LoadDefaultConfig();
                         bFlags = m_ucBelbero_MVCloseLoopPg.LoadDefaultConfig();
                     }
-                    else if (m_byChipMode == 11)
+                    else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
                     {
                         bFlags = m_ucFt3107Basicpg.LoadDefaultConfig();
                         bFlags = m_ucFt3107AdvPg.LoadDefaultConfig();
@@ -97,9 +97,9 @@ namespace Prod_FT1128Debugger
                 InitFT3107SpecDefault();
 
                 // 2. Clear UI Content
-                if (m_byChipMode == 7) // FT3206
+                if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206) // FT3206
                 m_ucFt3206BasicPg.ClearUIContent();
-                else if (m_byChipMode == 8)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                 {            
                     // Pages are cleared before the second open so values from an earlier
                     // configuration do not stay on screen.
@@ -107,17 +107,17 @@ namespace Prod_FT1128Debugger
                     m_ucFt1128AdvPg.ClearUIContent();
                     m_ucFt1128CloseLoopPg.ClearUIContent();
                 }
-                else if (m_byChipMode == 9)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
                 {
                     m_ucFt1007S1BasicPg.ClearUIContent();
                 }
-                else if (m_byChipMode == 10)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
                 {            
                     m_ucBelbero_MVBasicpg.ClearUIContent();
                     m_ucBelbero_MVAdvPg.ClearUIContent();
                     m_ucBelbero_MVCloseLoopPg.ClearUIContent();
                 }
-                else if (m_byChipMode == 11)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
                 {            
                     m_ucFt3107Basicpg.ClearUIContent();
                     m_ucFt3107AdvPg.ClearUIContent();
@@ -128,12 +128,12 @@ namespace Prod_FT1128Debugger
                 iRet = OpenSpecifyConfig( strCurrPath );
 
                 // Parameters go to the UI before user-config values on every page of a group.
-                if (m_byChipMode == 7)
+                if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
                 {
                     m_ucFt3206BasicPg.UpdateParaToUI();
                     m_ucFt3206BasicPg.UpdateUserConfigToUI();
                 }
-                else if (m_byChipMode == 8)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                 {                    
                     m_ucFt1128Basicpg.UpdateParaToUI();
                     m_ucFt1128AdvPg.UpdateParaToUI();
@@ -143,12 +143,12 @@ namespace Prod_FT1128Debugger
                     m_ucFt1128AdvPg.UpdateUserConfigToUI();
                     m_ucFt1128CloseLoopPg.UpdateUserConfigToUI();
                 }
-                else if (m_byChipMode == 9)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
                 {
                     m_ucFt1007S1BasicPg.UpdateParaToUI();
                     m_ucFt1007S1BasicPg.UpdateUserConfigToUI();
                 }
-                else if (m_byChipMode == 10)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
                 {
                     m_ucBelbero_MVBasicpg.UpdateParaToUI();
                     m_ucBelbero_MVAdvPg.UpdateParaToUI();
@@ -158,7 +158,7 @@ namespace Prod_FT1128Debugger
                     m_ucBelbero_MVAdvPg.UpdateUserConfigToUI();
                     m_ucBelbero_MVCloseLoopPg.UpdateUserConfigToUI();
                 }
-                else if (m_byChipMode == 11)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
                 {
                     m_ucFt3107Basicpg.UpdateParaToUI();
                     m_ucFt3107AdvPg.UpdateParaToUI();
@@ -181,28 +181,28 @@ namespace Prod_FT1128Debugger
                 InitFT1007MVSpecDefault();
                 InitFT3107SpecDefault();
 
-                if (m_byChipMode == 7) // FT3206 No Spec, so directly Load Default config
+                if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206) // FT3206 No Spec, so directly Load Default config
                 {
                     bFlags = m_ucFt3206BasicPg.LoadDefaultConfig();
                 }
-                else if (m_byChipMode == 8)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                 {
                     // As above, only the last page's LoadDefaultConfig result is kept.
                     bFlags = m_ucFt1128Basicpg.LoadDefaultConfig();
                     bFlags = m_ucFt1128AdvPg.LoadDefaultConfig();
                     bFlags = m_ucFt1128CloseLoopPg.LoadDefaultConfig();
                 }
-                else if (m_byChipMode == 9)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
                 {
                     bFlags = m_ucFt1007S1BasicPg.LoadDefaultConfig();
                 }
-                else if (m_byChipMode == 10)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
                 {
                     bFlags = m_ucBelbero_MVBasicpg.LoadDefaultConfig();
                     bFlags = m_ucBelbero_MVAdvPg.LoadDefaultConfig();
                     bFlags = m_ucBelbero_MVCloseLoopPg.LoadDefaultConfig();
                 }
-                else if (m_byChipMode == 11)
+                else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
                 {
                     bFlags = m_ucFt3107Basicpg.LoadDefaultConfig();
                     bFlags = m_ucFt3107AdvPg.LoadDefaultConfig();

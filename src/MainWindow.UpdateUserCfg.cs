@@ -25,7 +25,7 @@ namespace Prod_FT1128Debugger
             // Mode 7 reads only the hardware block and the FOC block. It is the only branch that
             // copies m_byFGMulDiv, m_byStartFreq and the other start-up fields, so they keep their
             // old values when another mode is saved.
-            if (m_byChipMode == 7)
+            if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
                 // Every branch copies the chip type from the shared hardware block, so
                 // m_byChipType always matches the last mode saved, whichever one it was.
@@ -60,7 +60,7 @@ namespace Prod_FT1128Debugger
                 commonConfigSetting.m_byUnderVolProtect = m_sMotorParamCfg.m_sFocParamCfg.byUnderVolProtect;
                 commonConfigSetting.m_byUnderVolLock = m_sMotorParamCfg.m_sFocParamCfg.byUnderVolLock;
             }
-            else if (m_byChipMode == 8)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
                 // Mode 8 uses the unsuffixed versions of the shared field names, such as
                 // m_byDriveMode, m_byILimitCtrl and m_byOCPEn. Modes 9, 10 and 11 write copies
@@ -194,7 +194,7 @@ namespace Prod_FT1128Debugger
                 commonConfigSetting.m_byLADelayed = m_sMotorParamCfg.m_eSpecialRegCfg.byLADelayed;
                 commonConfigSetting.m_byRestartPWM = m_sMotorParamCfg.m_eSpecialRegCfg.byRestartPWM;
             }
-            else if (m_byChipMode == 9)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
                 // Mode 9 reads the blocks suffixed 2 and writes fields suffixed 2. The exceptions
                 // are chip type and a few names found only in this mode, such as m_byExRPIEn,
@@ -247,7 +247,7 @@ namespace Prod_FT1128Debugger
                 commonConfigSetting.m_byLADelayed2 = m_sMotorParamCfg.m_eSpecialRegCfg2.byLADelayed;
                 commonConfigSetting.m_byRestartPWM2 = m_sMotorParamCfg.m_eSpecialRegCfg2.byRestartPWM;
             }
-            else if (m_byChipMode == 10)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
                 // Mode 10 reads the blocks suffixed 3 and writes fields suffixed 3. Here the
                 // speed-control input, clock control and speed range come from the mode-setting
@@ -372,7 +372,7 @@ namespace Prod_FT1128Debugger
                 commonConfigSetting.m_byHallPPOffsetDisable3 = m_sMotorParamCfg.m_eSpecialRegCfg3.byHallPPOffsetDisable;
                 commonConfigSetting.m_byOutputRotate3 = m_sMotorParamCfg.m_eSpecialRegCfg3.byOutputRotate;
             }
-            else if (m_byChipMode == 11)
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
             {
                 // Mode 11 reads the blocks suffixed 4 and writes fields suffixed 4. Its
                 // mode-setting block also carries the sensorless BLDC slope, narrow, start and

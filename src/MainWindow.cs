@@ -31,7 +31,7 @@ namespace Prod_FT1128Debugger
             {
                 // On that failure the mode falls back to 7, the same mode as chip type 0. The next
                 // screen update and load then start from that family.
-                m_byChipMode = 7;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3206;
                 return iRtnVal;
             }
 
@@ -41,20 +41,20 @@ namespace Prod_FT1128Debugger
             // Any other chip type leaves m_byChipMode at whatever value it held before this call.
             // The branch chosen below then follows that earlier mode, not the file.
             if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 0)
-                m_byChipMode = 7; //FT1019
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3206; //FT1019
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 1) //FT1128
-                m_byChipMode = 8;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT1128;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 2) //FT1007S1
-                m_byChipMode = 9;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_BELBERO_HV;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 3) //BELBERO_MV
-                m_byChipMode = 10;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_BELBERO_MV;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 4) //FT3107
-                m_byChipMode = 11;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3107;
 
             // Exactly one of the branches below runs. Each calls its own loader and returns that
             // loader's non-zero code straight away. On such a return, the working set keeps
             // byChipType from this file but all other fields from the previous load.
-            if (m_byChipMode == 7)  //FT1019 Global Variables Initial
+            if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)  //FT1019 Global Variables Initial
             {
                 // LoadConfig is the loader for mode 7, which the other chip families do not use.
                 // Its fields share the unsuffixed names in commonConfigSetting with the mode 8
@@ -96,7 +96,7 @@ namespace Prod_FT1128Debugger
                     m_sMotorParamCfg.m_sFocParamCfg.byUnderVolLock = commonConfigSetting.m_byUnderVolLock;
                 }
             }
-            else if (m_byChipMode == 8) //FT1128 Global Variables Initial
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128) //FT1128 Global Variables Initial
             {
                 // LoadFT1128Config fills the unsuffixed fields of commonConfigSetting. Some of
                 // those names are the same ones LoadConfig fills for mode 7, so the last loader to
@@ -240,7 +240,7 @@ namespace Prod_FT1128Debugger
                     m_sMotorParamCfg.m_eSpecialRegCfg.byRestartPWM = commonConfigSetting.m_byRestartPWM;
                 }
             }
-            else if (m_byChipMode == 9) //FT1007S1 Global Variables Initial
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV) //FT1007S1 Global Variables Initial
             {
                 // The mode 9 loader fills source fields that mostly end in 2. Its working groups
                 // are the ones with the suffix 2.
@@ -304,7 +304,7 @@ namespace Prod_FT1128Debugger
 
                 }
             }
-            else if (m_byChipMode == 10) //BELBERO_MV Global Variables Initial
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV) //BELBERO_MV Global Variables Initial
             {
                 // The mode 10 loader fills source fields ending in 3. Its working groups are the
                 // ones with the suffix 3.
@@ -446,7 +446,7 @@ namespace Prod_FT1128Debugger
 
                 }
             }
-            else if (m_byChipMode == 11) //FT3107 Global Variables Initial
+            else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107) //FT3107 Global Variables Initial
             {
                 // The mode 11 loader fills source fields ending in 4. Its working groups are the
                 // ones with the suffix 4.

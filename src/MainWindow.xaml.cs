@@ -61,7 +61,7 @@ namespace Prod_FT1128Debugger
 		/// <summary>
 		/// Chip mode codes run from 7 to 11; 7 (3206) is the startup default.
 		/// </summary>
-		public byte m_byChipMode = 7;		//3206
+		public byte m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3206;		//3206
 		public byte m_byEntryI2CFlag = 0;	//Privately define Debugger mode （0：normal I2C Mode 1：I2C Download Mode）
 		private List<DllDebuggerAPI.S_DevMapInfo> arrPortMapInfo = new List<DllDebuggerAPI.S_DevMapInfo>();
 
@@ -111,7 +111,7 @@ namespace Prod_FT1128Debugger
             m_wHubIndex = 0;
             m_wPortIndex = 0;
 			m_byCurrentMode = 0;
-			m_byChipMode = 7;		//default 3206
+			m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3206;		//default 3206
 			InitEfuseBuffer();
 
 			// Debug and I2C entry/exit stay disabled until a device and chip are chosen.
@@ -164,7 +164,7 @@ namespace Prod_FT1128Debugger
 		/// </summary>
 		private void InitModeSelection()
 		{
-			if (m_byChipMode == 7)		//3206
+			if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)		//3206
 			{
 				if (m_byCurrentMode == 1)
 				{
@@ -202,26 +202,26 @@ namespace Prod_FT1128Debugger
 
 			// Chip modes 7 to 11 map to 3206, 1128, 1007 HV, 1007 MV and 3107. Any other value
 			// leaves m_strWriteBinFile unchanged.
-			if (m_byChipMode == 7)		//3206
+			if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)		//3206
 			{
 				// The path is built from the process working directory, not from the executable's
 				// folder, so launching from another directory changes where the bin file is looked
 				// for.
 				m_strWriteBinFile = Environment.CurrentDirectory + "\\UserConfigFile\\Ft3206WriteEfuse.bin";
 			}
-			else if (m_byChipMode == 8)		//1128
+			else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)		//1128
 			{
 				m_strWriteBinFile = Environment.CurrentDirectory + "\\UserConfigFile\\Ft1128WriteEfuse.bin";
 			}
-			else if (m_byChipMode == 9)		//1007 HV
+			else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)		//1007 HV
 			{
 				m_strWriteBinFile = Environment.CurrentDirectory + "\\UserConfigFile\\Belbero_HVWriteEfuse.bin";
 			}
-			else if (m_byChipMode == 10)	//1007 MV
+			else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)	//1007 MV
 			{
 				m_strWriteBinFile = Environment.CurrentDirectory + "\\UserConfigFile\\Belbero_MVWriteEfuse.bin";
 			}
-			else if (m_byChipMode == 11)	//3107
+			else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)	//3107
 			{
 				m_strWriteBinFile = Environment.CurrentDirectory + "\\UserConfigFile\\Ft3107WriteEfuse.bin";
 			}
