@@ -379,15 +379,15 @@ namespace Prod_FT1128Debugger
             }
             // Maps byChipType 0–4 to a chip mode. Any other value leaves m_byChipMode as it was.
             if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 0)
-                m_byChipMode = (Byte)SelectChipDevPage2Window.EFUSE_FT3206;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3206;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 1)
-                m_byChipMode = (Byte)SelectChipDevPage2Window.EFUSE_FT1128;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT1128;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 2)
-                m_byChipMode = (Byte)SelectChipDevPage2Window.EFUSE_BELBERO_HV;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_BELBERO_HV;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 3)
-                m_byChipMode = (Byte)SelectChipDevPage2Window.EFUSE_BELBERO_MV;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_BELBERO_MV;
             else if (m_sMotorParamCfg.m_sMotorParamHwCfg.byChipType == 4)
-                m_byChipMode = (Byte)SelectChipDevPage2Window.EFUSE_FT3107;
+                m_byChipMode = SelectChipDevPage2Window.EFUSE_FT3107;
             // Order matters: first clear to no chip mode, then select the chip, then enter I2C.
             // Only after that is the read-back checked.
             EntryBypassTestmMode((Byte)DllDebuggerAPI.E_DebStep.CHIP_NONE_MODE);
