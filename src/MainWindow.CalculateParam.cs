@@ -44,7 +44,7 @@ namespace Prod_FT1128Debugger
 
             // Chip mode 0x07 uses a 128-byte parameter area; every other handled mode uses 256
             // bytes. The CRC span and the info-length field below follow that split.
-            if ( 0x07 == m_byChipMode )
+            if ( SelectChipDevPage2Window.EFUSE_FT3206 == m_byChipMode )
             {
                 // Modes 0x01 and 0x02 start from a cleared buffer and set only a few direction and
                 // detect bits. The chip defaults are not loaded on this path.
@@ -241,7 +241,7 @@ namespace Prod_FT1128Debugger
                 // against it.
                 m_wTgtSrcCrcVal = wCRCVal;
             }
-            else if ( 0x08 == m_byChipMode )
+            else if ( SelectChipDevPage2Window.EFUSE_FT1128 == m_byChipMode )
             {
                 // As in the other families, mode 0x04 only clears the direction bit in the
                 // existing buffer, then rebuilds the header and CRC.
@@ -730,7 +730,7 @@ namespace Prod_FT1128Debugger
 
                 m_wTgtSrcCrcVal = wCRCVal;
             }
-            else if ( 0x09 == m_byChipMode )
+            else if ( SelectChipDevPage2Window.EFUSE_BELBERO_HV == m_byChipMode )
             {
                 if ( byDebugMode == 0x04 )//read the src efuse
                 {
@@ -917,7 +917,7 @@ namespace Prod_FT1128Debugger
 
                 m_wTgtSrcCrcVal = wCRCVal;
             }
-            else if ( 0x0A == m_byChipMode )
+            else if ( SelectChipDevPage2Window.EFUSE_BELBERO_MV == m_byChipMode )
             {
                 if ( byDebugMode == 0x04 )//read the src efuse
                 {
@@ -1406,7 +1406,7 @@ namespace Prod_FT1128Debugger
 
                 m_wTgtSrcCrcVal = wCRCVal;
             }
-            else if ( 0x0B == m_byChipMode )
+            else if ( SelectChipDevPage2Window.EFUSE_FT3107 == m_byChipMode )
             {
                 if ( byDebugMode == 0x04 )//read the src efuse
                 {
