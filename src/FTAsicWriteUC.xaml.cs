@@ -36,17 +36,17 @@ namespace Prod_FT1128Debugger
             InitUserCtrl();
         }
 
-        private MainWindow s;
+        private MainWindow m_mainWindow;
         public MainWindow mainWindow
         {
-            get { return this.s; }
-            set { this.s = value; }
+            get { return this.m_mainWindow; }
+            set { this.m_mainWindow = value; }
         }
-        private ParamStructureDef t;
+        private ParamStructureDef m_paramCfg;
         public ParamStructureDef m_sMotorParamCfg
         {
-            get { return this.t; }
-            set { this.t = value; }
+            get { return this.m_paramCfg; }
+            set { this.m_paramCfg = value; }
         }
 
         /*Used for interface initialization*/

@@ -23,13 +23,13 @@ namespace Prod_FT1128Debugger
     {
 
         /// <summary>
-        /// Wraps the field j; every save path in this file goes through this property, so j must be
-        /// set before any save or the calls throw.
+        /// Wraps the field m_commonConfigSetting; every save path in this file goes through this
+        /// property, so m_commonConfigSetting must be set before any save or the calls throw.
         /// </summary>
         private FileScriptParser commonConfigSetting
         {
-            get { return j; }
-            set { j = value; }
+            get { return m_commonConfigSetting; }
+            set { m_commonConfigSetting = value; }
         }
 
          

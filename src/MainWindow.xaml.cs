@@ -25,7 +25,7 @@ namespace Prod_FT1128Debugger
 		[DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 		public static extern void OutputDebugString(string message);
 
-		private FileScriptParser j;
+		private FileScriptParser m_commonConfigSetting;
 
 		/// <summary>
 		/// Windows device-change message and its arrival/removal event codes, used to react when a
