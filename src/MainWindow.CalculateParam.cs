@@ -27,8 +27,8 @@ namespace Prod_FT1128Debugger
             byte byTmp, byTmp1, byTmp2, byTmp3, byTmp4, byTmp5, byTmp6, byTmp7, byTmp9, byTmp10;
             ushort wCRCVal;
 
-            byte by_syncrect_en, by_iñsense_chg_sel;
-            byte by_start_flow_Sel;
+            byte byCtrlModeSel, byDriveModeSel;
+            byte bySpeedCtrlSel;
             byte by_Main_LA_Fixed;
 
             // Zero is the only debug mode rejected before any work is done, so the buffer is never
@@ -278,47 +278,47 @@ namespace Prod_FT1128Debugger
                         m_byEfuseArr[ nIdx ] = m_sEfuseObj.m_byEfuseBuf[ nIdx ];
                     }
                     //ModeSet
-                    by_syncrect_en = m_sMotorParamCfg.m_sModeSetCfg.byControlMode;
-                    m_byEfuseArr[ 159 ] = by_syncrect_en;//Speed_Control_Control_Mode[0]
+                    byCtrlModeSel = m_sMotorParamCfg.m_sModeSetCfg.byControlMode;
+                    m_byEfuseArr[ 159 ] = byCtrlModeSel;//Speed_Control_Control_Mode[0]
                     m_byEfuseArr[ 221 ] = (byte)( ( m_sMotorParamCfg.m_sModeSetCfg.byPCF & 0x02 ) >> 1 );//PFC_En[1]
                     m_byEfuseArr[ 220 ] = (byte)( m_sMotorParamCfg.m_sModeSetCfg.byPCF & 0x01 );//PFC_En[0]
-                    by_iñsense_chg_sel = m_sMotorParamCfg.m_sModeSetCfg.byDriveMode;//Driver_Mode[2:0]
+                    byDriveModeSel = m_sMotorParamCfg.m_sModeSetCfg.byDriveMode;//Driver_Mode[2:0]
                     // The UI and chip codes for drive modes 1 and 4 are swapped; every other value
                     // passes through unchanged. UI 1 becomes 100, and UI 4 becomes 001.
-                    if ( 0x01 == by_iñsense_chg_sel )
+                    if ( 0x01 == byDriveModeSel )
                     {
-                        by_iñsense_chg_sel = 0x04;//Driver_Mode=100 Sinewave Starting And Running
+                        byDriveModeSel = 0x04;//Driver_Mode=100 Sinewave Starting And Running
                     }
-                    else if ( 0x04 == by_iñsense_chg_sel )
+                    else if ( 0x04 == byDriveModeSel )
                     {
-                        by_iñsense_chg_sel = 0x01;//Driver_Mode=001 Sine Wave Start, Ultra Low Speed Operation, post For 120 Degree Synchronous Rectification
+                        byDriveModeSel = 0x01;//Driver_Mode=001 Sine Wave Start, Ultra Low Speed Operation, post For 120 Degree Synchronous Rectification
                     }
-                    m_byEfuseArr[ 73 ] = (byte)( ( by_iñsense_chg_sel & 0x04 ) >> 0x02 );//Driver_Mode
-                    m_byEfuseArr[ 72 ] = (byte)( ( by_iñsense_chg_sel & 0x02 ) >> 0x01 );
-                    m_byEfuseArr[ 71 ] = (byte)( by_iñsense_chg_sel & 0x01 );
+                    m_byEfuseArr[ 73 ] = (byte)( ( byDriveModeSel & 0x04 ) >> 0x02 );//Driver_Mode
+                    m_byEfuseArr[ 72 ] = (byte)( ( byDriveModeSel & 0x02 ) >> 0x01 );
+                    m_byEfuseArr[ 71 ] = (byte)( byDriveModeSel & 0x01 );
                     m_byEfuseArr[ 216 ] = m_sMotorParamCfg.m_sModeSetCfg.bySVPWM;//svpwm_en[0]
                     m_byEfuseArr[ 229 ] = (byte)( ( m_sMotorParamCfg.m_sModeSetCfg.byGatePwm & 0x02 ) >> 1 );//GatePwm[1]
                     m_byEfuseArr[ 228 ] = (byte)( m_sMotorParamCfg.m_sModeSetCfg.byGatePwm & 0x01 );//GatePwm[0]
 
-                    // by_start_flow_Sel holds the speed-control input. Offset 226 depends on it
+                    // bySpeedCtrlSel holds the speed-control input. Offset 226 depends on it
                     // and on the control mode, and the V-range / clock block further down reads
                     // offset 226 back.
-                    by_start_flow_Sel = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySpeedCtrlInput;
-                    m_byEfuseArr[ 119 ] = by_start_flow_Sel;//Speed_Control[1:0]
+                    bySpeedCtrlSel = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySpeedCtrlInput;
+                    m_byEfuseArr[ 119 ] = bySpeedCtrlSel;//Speed_Control[1:0]
                     // Offset 226 has three sources. It is cleared when the control mode is 0,
                     // takes the clock control setting when input 0 is used with a non-zero control
                     // mode, and is then overridden by the V-speed range when the input is 1. For
                     // any other input with a non-zero control mode, the default value stays.
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         m_byEfuseArr[ 226 ] = 0x00;//Speed_Control_Loop_Hm[0]   Synchronous Rectification
                     }
-                    else if ( 0x00 == by_start_flow_Sel )
+                    else if ( 0x00 == bySpeedCtrlSel )
                     {
                         m_byEfuseArr[ 226 ] = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byClockCtrl;//Speed_Control_Clock[0]
                     }
 
-                    if ( 0x01 == by_start_flow_Sel )
+                    if ( 0x01 == bySpeedCtrlSel )
                     {
                         m_byEfuseArr[ 226 ] = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byVSpeedRangeSet;//Speed_Control_Sine
                     }
@@ -335,7 +335,7 @@ namespace Prod_FT1128Debugger
 
                     // Control mode 0 takes these values from the speed-control settings; any other
                     // value takes them from the closed-loop settings.
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         m_byEfuseArr[ 149 ] = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byEfsSminEn;//SmindHistersis/efs
                     }
@@ -345,7 +345,7 @@ namespace Prod_FT1128Debugger
                     }
 
                     byTmp10 = 0x00;
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         byTmp10 = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySminDuty;
                     }
@@ -363,7 +363,7 @@ namespace Prod_FT1128Debugger
                     // byTmp9 must keep the SminMode value chosen here, because the RPI cycle step
                     // further down reads it.
                     byTmp9 = 0x00;
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         byTmp9 = m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySminMode;
                     }
@@ -637,7 +637,7 @@ namespace Prod_FT1128Debugger
                     // is 0 and the clock bit is 1, offsets 166..169 take the 4-bit clock
                     // coefficient and offsets 170..173 keep their defaults. Otherwise the 8-bit
                     // V-low value fills 166..173.
-                    if ( ( 0x00 == by_start_flow_Sel ) && ( 0x01 == m_byEfuseArr[ 226 ] ) )
+                    if ( ( 0x00 == bySpeedCtrlSel ) && ( 0x01 == m_byEfuseArr[ 226 ] ) )
                     {
                         m_byEfuseArr[ 169 ] = (byte)( ( byTmp7 & 0x08 ) >> 0x03 );
                         m_byEfuseArr[ 168 ] = (byte)( ( byTmp7 & 0x04 ) >> 0x02 );
@@ -939,8 +939,8 @@ namespace Prod_FT1128Debugger
                     }
 
                     //ModeSet3
-                    by_syncrect_en = m_sMotorParamCfg.m_sModeSetCfg3.byControlMode;
-                    m_byEfuseArr[ 159 ] = by_syncrect_en;//Speed_Control Control_Mode[0]
+                    byCtrlModeSel = m_sMotorParamCfg.m_sModeSetCfg3.byControlMode;
+                    m_byEfuseArr[ 159 ] = byCtrlModeSel;//Speed_Control Control_Mode[0]
 
                     m_byEfuseArr[ 221 ] = (byte)( ( m_sMotorParamCfg.m_sModeSetCfg3.byPCF & 0x02 ) >> 1 );//PFC_En[1]
                     m_byEfuseArr[ 220 ] = (byte)( m_sMotorParamCfg.m_sModeSetCfg3.byPCF & 0x01 );//PFC_En[0]
@@ -958,18 +958,18 @@ namespace Prod_FT1128Debugger
                     // Drive mode remap for this family: UI 1 becomes 4 (100), and UI 2..4 shift
                     // down by one, e.g. 3 becomes 2 (010). UI 0 and values above 4 pass through
                     // unchanged.
-                    by_iñsense_chg_sel = m_sMotorParamCfg.m_sModeSetCfg3.byDriveMode;//Driver_Mode[2:0]
-                    if ( 0x01 == by_iñsense_chg_sel )
+                    byDriveModeSel = m_sMotorParamCfg.m_sModeSetCfg3.byDriveMode;//Driver_Mode[2:0]
+                    if ( 0x01 == byDriveModeSel )
                     {
-                        by_iñsense_chg_sel = 0x04;//Driver_Mode=100 Sinewave Starting And Running
+                        byDriveModeSel = 0x04;//Driver_Mode=100 Sinewave Starting And Running
                     }
-                    else if ( ( 0x02 == by_iñsense_chg_sel ) || ( 0x03 == by_iñsense_chg_sel ) || ( 0x04 == by_iñsense_chg_sel ) )
+                    else if ( ( 0x02 == byDriveModeSel ) || ( 0x03 == byDriveModeSel ) || ( 0x04 == byDriveModeSel ) )
                     {
-                        by_iñsense_chg_sel -= 0x01;//Driver_Mode=001 Sine Wave Start, Ultra Low Speed Operation, post For 120 Degree Synchronous Rectification
+                        byDriveModeSel -= 0x01;//Driver_Mode=001 Sine Wave Start, Ultra Low Speed Operation, post For 120 Degree Synchronous Rectification
                     }
-                    m_byEfuseArr[ 73 ] = (byte)( ( by_iñsense_chg_sel & 0x04 ) >> 0x02 );//Driver_Mode
-                    m_byEfuseArr[ 72 ] = (byte)( ( by_iñsense_chg_sel & 0x02 ) >> 0x01 );
-                    m_byEfuseArr[ 71 ] = (byte)( by_iñsense_chg_sel & 0x01 );
+                    m_byEfuseArr[ 73 ] = (byte)( ( byDriveModeSel & 0x04 ) >> 0x02 );//Driver_Mode
+                    m_byEfuseArr[ 72 ] = (byte)( ( byDriveModeSel & 0x02 ) >> 0x01 );
+                    m_byEfuseArr[ 71 ] = (byte)( byDriveModeSel & 0x01 );
 
                     m_byEfuseArr[ 216 ] = m_sMotorParamCfg.m_sModeSetCfg3.bySVPWM;//svpwm_en[0]
 
@@ -983,14 +983,14 @@ namespace Prod_FT1128Debugger
                     m_byEfuseArr[ 229 ] = (byte)( ( byTmp3 & 0x02 ) >> 0x01 );//GatePwm[1]
                     m_byEfuseArr[ 228 ] = (byte)( byTmp3 & 0x01 );//GatePwm[0]
 
-                    by_start_flow_Sel = m_sMotorParamCfg.m_sModeSetCfg3.bySpeedCtrlInput;
-                    m_byEfuseArr[ 119 ] = by_start_flow_Sel;//Speed_Control[1:0]
+                    bySpeedCtrlSel = m_sMotorParamCfg.m_sModeSetCfg3.bySpeedCtrlInput;
+                    m_byEfuseArr[ 119 ] = bySpeedCtrlSel;//Speed_Control[1:0]
                     // Offset 226 here is taken from the clock control setting when the input is 0
                     // and the control mode is 1. It is cleared when the input is 0 with any other
                     // control mode, and takes the V-speed range for any non-zero input.
-                    if ( 0x00 == by_start_flow_Sel )
+                    if ( 0x00 == bySpeedCtrlSel )
                     {
-                        if ( 0x01 == by_syncrect_en )
+                        if ( 0x01 == byCtrlModeSel )
                         {
                             m_byEfuseArr[ 226 ] = m_sMotorParamCfg.m_sModeSetCfg3.byClockControl;//Speed_Control_Clock[0]
                         }
@@ -1015,7 +1015,7 @@ namespace Prod_FT1128Debugger
                     m_byEfuseArr[ 121 ] = (byte)( ( byTmp3 & 0x02 ) >> 0x01 );//Speed_control_skew[1]
                     m_byEfuseArr[ 120 ] = (byte)( byTmp3 & 0x01 );//Speed_control_skew[0]    
 
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         m_byEfuseArr[ 149 ] = m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.byHysterSel;//SpeedConlHistersis
                     }
@@ -1025,7 +1025,7 @@ namespace Prod_FT1128Debugger
                     }
 
                     byTmp2 = 0x00;
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         byTmp2 = m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.bySminDuty;
                     }
@@ -1042,7 +1042,7 @@ namespace Prod_FT1128Debugger
                     // byTmp9 is read again below for the RPI cycle +1 step, so this assignment
                     // must stay ahead of it.
                     byTmp9 = 0x00;
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         byTmp9 = m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.bySminMode;
                     }
@@ -1319,7 +1319,7 @@ namespace Prod_FT1128Debugger
                     byTmp1 = m_sMotorParamCfg.m_sCloseloopCfg3.byClockCoffeSet;
                     // This reads back offset 226 as set above, and chooses between the clock
                     // coefficient and the V-low value for offsets 166..169.
-                    if ( ( 0x00 == by_start_flow_Sel ) && ( 0x01 == m_byEfuseArr[ 226 ] ) )
+                    if ( ( 0x00 == bySpeedCtrlSel ) && ( 0x01 == m_byEfuseArr[ 226 ] ) )
                     {
                         m_byEfuseArr[ 169 ] = (byte)( ( byTmp1 & 0x08 ) >> 0x03 );
                         m_byEfuseArr[ 168 ] = (byte)( ( byTmp1 & 0x04 ) >> 0x02 );
@@ -1427,23 +1427,23 @@ namespace Prod_FT1128Debugger
                         m_byEfuseArr[ nIdx ] = m_sEfuseObj.m_byEfuseBuf[ nIdx ];
                     }
                     //ModeSet
-                    by_syncrect_en = m_sMotorParamCfg.m_sModeSetCfg4.byCtrlMode;
-                    m_byEfuseArr[ 159 ] = by_syncrect_en;//Speed_Control Control_Mode[0]
+                    byCtrlModeSel = m_sMotorParamCfg.m_sModeSetCfg4.byCtrlMode;
+                    m_byEfuseArr[ 159 ] = byCtrlModeSel;//Speed_Control Control_Mode[0]
                     m_byEfuseArr[ 227 ] = m_sMotorParamCfg.m_sModeSetCfg4.byHSMode;//HS_Mode[0]
 
                     m_byEfuseArr[ 221 ] = (byte)( ( m_sMotorParamCfg.m_sModeSetCfg4.byPCF & 0x02 ) >> 1 );//PFC_En[1]
                     m_byEfuseArr[ 220 ] = (byte)( m_sMotorParamCfg.m_sModeSetCfg4.byPCF & 0x01 );//PFC_En[0]
 
                     // Stored as given: UI value and chip code are the same in this family.
-                    by_iñsense_chg_sel = m_sMotorParamCfg.m_sModeSetCfg4.byDriveMode;//Driver_Mode[2:0]
-                    m_byEfuseArr[ 73 ] = (byte)( ( by_iñsense_chg_sel & 0x04 ) >> 0x02 );//Driver_Mode
-                    m_byEfuseArr[ 72 ] = (byte)( ( by_iñsense_chg_sel & 0x02 ) >> 0x01 );
-                    m_byEfuseArr[ 71 ] = (byte)( by_iñsense_chg_sel & 0x01 );
+                    byDriveModeSel = m_sMotorParamCfg.m_sModeSetCfg4.byDriveMode;//Driver_Mode[2:0]
+                    m_byEfuseArr[ 73 ] = (byte)( ( byDriveModeSel & 0x04 ) >> 0x02 );//Driver_Mode
+                    m_byEfuseArr[ 72 ] = (byte)( ( byDriveModeSel & 0x02 ) >> 0x01 );
+                    m_byEfuseArr[ 71 ] = (byte)( byDriveModeSel & 0x01 );
 
                     // Offsets 81 and 83..89 carry SBLDC settings for drive mode 1 and zero-cross
                     // settings for drive mode 4. For any other drive mode they keep their
                     // defaults.
-                    if ( 0x01 == by_iñsense_chg_sel )
+                    if ( 0x01 == byDriveModeSel )
                     {
                         m_byEfuseArr[ 91 ] = m_sMotorParamCfg.m_sModeSetCfg4.bySBLDCConfig;//SBLDC_mode[0]
 
@@ -1460,7 +1460,7 @@ namespace Prod_FT1128Debugger
                         m_byEfuseArr[ 81 ] = m_sMotorParamCfg.m_sModeSetCfg4.byPWMChgSBLDC;//pwm_sel_sblds[0]
                         m_byEfuseArr[ 83 ] = m_sMotorParamCfg.m_sModeSetCfg4.bySBLDCNarrow;//SBLDC_ISEN_ENDLY[0]
                     }
-                    else if ( 0x04 == by_iñsense_chg_sel )
+                    else if ( 0x04 == byDriveModeSel )
                     {
                         m_byEfuseArr[ 81 ] = m_sMotorParamCfg.m_sModeSetCfg4.bySBLDCStart;//SBLDC_START_VOL[0]
                         m_byEfuseArr[ 83 ] = m_sMotorParamCfg.m_sModeSetCfg4.bySineCross;//IS_sinew[0]
@@ -1479,11 +1479,11 @@ namespace Prod_FT1128Debugger
                     m_byEfuseArr[ 228 ] = (byte)( m_sMotorParamCfg.m_sModeSetCfg4.byGatePWM & 0x01 );//GatePwm[0]
 
                     // The same three-source rule for offset 226 as in family 0x0A.
-                    by_start_flow_Sel = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySpeedCtrl;
-                    m_byEfuseArr[ 119 ] = by_start_flow_Sel;//Speed_Control[1:0]
-                    if ( 0x00 == by_start_flow_Sel )
+                    bySpeedCtrlSel = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySpeedCtrl;
+                    m_byEfuseArr[ 119 ] = bySpeedCtrlSel;//Speed_Control[1:0]
+                    if ( 0x00 == bySpeedCtrlSel )
                     {
-                        if ( 0x01 == by_syncrect_en )
+                        if ( 0x01 == byCtrlModeSel )
                         {
                             m_byEfuseArr[ 226 ] = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byClockCtrl;//Speed_Control_Clock[0]
                         }
@@ -1507,7 +1507,7 @@ namespace Prod_FT1128Debugger
                     m_byEfuseArr[ 121 ] = (byte)( ( byTmp3 & 0x02 ) >> 0x01 );//Speed_control_skew[1]
                     m_byEfuseArr[ 120 ] = (byte)( byTmp3 & 0x01 );//Speed_control_skew[0]
 
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         m_byEfuseArr[ 149 ] = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byHysterSel;//SpeedConlHistersis
                     }
@@ -1517,7 +1517,7 @@ namespace Prod_FT1128Debugger
                     }
 
                     byTmp2 = 0x00;
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         byTmp2 = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySminDuty;
                     }
@@ -1532,7 +1532,7 @@ namespace Prod_FT1128Debugger
                     m_byEfuseArr[ 152 ] = (byte)( ( byTmp2 & 0x02 ) >> 0x01 );//sMIN_DUTY[1]
                     m_byEfuseArr[ 151 ] = (byte)( byTmp2 & 0x01 );//sMIN_DUTY[0] MaxDuty
                     byTmp9 = 0x00;
-                    if ( 0x00 == by_syncrect_en )
+                    if ( 0x00 == byCtrlModeSel )
                     {
                         byTmp9 = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySminMode;
                     }
@@ -1748,7 +1748,7 @@ namespace Prod_FT1128Debugger
                     byTmp1 = m_sMotorParamCfg.m_sCloseloopCfg4.byClockCoffeSet;
                     // This reads back offset 226 as set earlier in this call, to choose between
                     // the clock coefficient and the V-low value.
-                    if ( ( 0x00 == by_start_flow_Sel ) && ( 0x01 == m_byEfuseArr[ 226 ] ) )
+                    if ( ( 0x00 == bySpeedCtrlSel ) && ( 0x01 == m_byEfuseArr[ 226 ] ) )
                     {
                         m_byEfuseArr[ 169 ] = (byte)( ( byTmp1 & 0x08 ) >> 0x03 );
                         m_byEfuseArr[ 168 ] = (byte)( ( byTmp1 & 0x04 ) >> 0x02 );
@@ -1827,7 +1827,7 @@ namespace Prod_FT1128Debugger
                     byTmp = m_sMotorParamCfg.m_sLeadAngleCfg4.byLAMax;
                     // LA max is written only in fixed mode when the drive mode is not 4. In every
                     // other case the default LA max bits stay.
-                    if ( ( 0x01 == by_Main_LA_Fixed ) && ( 0x04 != by_iñsense_chg_sel ) )
+                    if ( ( 0x01 == by_Main_LA_Fixed ) && ( 0x04 != byDriveModeSel ) )
                     {
                         m_byEfuseArr[ 101 ] = (byte)( ( byTmp & 0x20 ) >> 0x05 );//LA_CRC[5]
                         m_byEfuseArr[ 100 ] = (byte)( ( byTmp & 0x10 ) >> 0x04 );//LA_CRC[4]
