@@ -946,21 +946,20 @@ namespace Prod_FT1128Debugger
 
         private void comboBox_SminMode_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // byOld holds the new selection and byNew the stored previous mode, despite the names.
             // The flag becomes 1 when the stored mode is 0 and the selection is 1, 2 when the
             // stored mode is 1 and the selection is 0, and stays 0 when nothing changed.
-            byte byOld = (byte)this.comboBox_SminMode.SelectedIndex;
-            byte byNew = this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.bySminMode;
+            byte byNew = (byte)this.comboBox_SminMode.SelectedIndex;
+            byte byOld = this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.bySminMode;
             this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.byRunStopChFlag = 0;
-            if (byNew == 0 && byOld == 1)
+            if (byOld == 0 && byNew == 1)
                 this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.byRunStopChFlag = 1;
-            else if (byNew == 1 && byOld == 0)
+            else if (byOld == 1 && byNew == 0)
                 this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.byRunStopChFlag = 2;
 
             // The selection is written back only after the flag has been computed from the old
             // stored value. Reordering these lines would always yield flag 0.
-            byNew = byOld;
-            this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.bySminMode = byNew;            
+            byOld = byNew;
+            this.m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.bySminMode = byOld;            
         }   // end of comboBox_SminMode_SelectionChanged(...)
 
         private void comboBox_PWMResetEn_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -1018,17 +1018,17 @@ namespace Prod_FT1128Debugger
         /// </summary>
         private void comboBox_SminMode_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            byte m_byTempChgLastVal = (byte)comboBox_SminMode.SelectedIndex;
-            byte m_byTempRunstopPatch = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySminMode;
+            byte byNewSminMode = (byte)comboBox_SminMode.SelectedIndex;
+            byte byOldSminMode = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySminMode;
             m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byRunStopChFlag = 0;
 
-            if ((m_byTempRunstopPatch == 0x00) && (m_byTempChgLastVal == 0x01))
+            if ((byOldSminMode == 0x00) && (byNewSminMode == 0x01))
                 m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byRunStopChFlag = 1;
-            else if ((m_byTempRunstopPatch == 0x01) && (m_byTempChgLastVal == 0x00))
+            else if ((byOldSminMode == 0x01) && (byNewSminMode == 0x00))
                 m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byRunStopChFlag = 2;
             
-            m_byTempRunstopPatch = m_byTempChgLastVal;
-            m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySminMode = m_byTempRunstopPatch;
+            byOldSminMode = byNewSminMode;
+            m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySminMode = byOldSminMode;
         }
 
         private void comboBox_PWM_Reset_SelectionChanged(object sender, SelectionChangedEventArgs e)
