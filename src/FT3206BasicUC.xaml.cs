@@ -474,7 +474,7 @@ namespace Prod_FT1128Debugger
 
         /// <summary>
         /// Only stores the mode. Enabling of dependent lists follows it on the next change or on
-        /// DisableAllControls.
+        /// EnableAllControls.
         /// </summary>
         public int SetCurrentMode(byte byMode)
         {
@@ -527,7 +527,7 @@ namespace Prod_FT1128Debugger
         /// settings. The two dependent lists follow their controlling list rather than the flag.
         /// Here the mode is not checked, unlike the per-change helpers.
         /// </summary>
-        public int DisableAllControls(bool bChecked)
+        public int EnableAllControls(bool bChecked)
         {
             Settings.Default.CurrentMode = (byte)m_byCurrentMode;
 

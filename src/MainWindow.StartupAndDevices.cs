@@ -144,7 +144,7 @@ namespace Prod_FT1128Debugger
         private void radioButton_AutoMode1_Checked(object sender, RoutedEventArgs e)
         {
             m_byCurrentMode = 1;
-            // The flag is passed directly to DisableAllControls; the auto modes pass false and
+            // The flag is passed directly to EnableAllControls; the auto modes pass false and
             // manual mode passes true.
             bool bEnable = false;
 
@@ -153,7 +153,7 @@ namespace Prod_FT1128Debugger
             if (m_ucFt3206BasicPg != null)
             {
                 m_ucFt3206BasicPg.SetCurrentMode(m_byCurrentMode);
-                m_ucFt3206BasicPg.DisableAllControls(bEnable);
+                m_ucFt3206BasicPg.EnableAllControls(bEnable);
             }
         }
 
@@ -165,7 +165,7 @@ namespace Prod_FT1128Debugger
             if (m_ucFt3206BasicPg != null)
             {
                 m_ucFt3206BasicPg.SetCurrentMode(m_byCurrentMode);
-                m_ucFt3206BasicPg.DisableAllControls(bEnable);
+                m_ucFt3206BasicPg.EnableAllControls(bEnable);
             }
         }
 
@@ -177,7 +177,7 @@ namespace Prod_FT1128Debugger
             if (m_ucFt3206BasicPg != null)
             {
                 m_ucFt3206BasicPg.SetCurrentMode(m_byCurrentMode);
-                m_ucFt3206BasicPg.DisableAllControls(bEnable);
+                m_ucFt3206BasicPg.EnableAllControls(bEnable);
             }
         }
         #endregion
@@ -366,14 +366,14 @@ namespace Prod_FT1128Debugger
                 statusBar1.Items.Add(tbLable3);
 
                 // add Led status.
-                Ellipse myRegularPolygon = new Ellipse();
-                myRegularPolygon.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                myRegularPolygon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                myRegularPolygon.Width = 12;
-                myRegularPolygon.Height = 12;
-                myRegularPolygon.Fill = System.Windows.Media.Brushes.Blue;
+                Ellipse ellStatusLed = new Ellipse();
+                ellStatusLed.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                ellStatusLed.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                ellStatusLed.Width = 12;
+                ellStatusLed.Height = 12;
+                ellStatusLed.Fill = System.Windows.Media.Brushes.Blue;
                 da.AutoReverse = false;
-                statusBar1.Items.Add(myRegularPolygon);
+                statusBar1.Items.Add(ellStatusLed);
                 TextBlock tbLable5 = new TextBlock();
                 tbLable5.Text = string.Format("Operation be canceled..");
                 statusBar1.Items.Add(tbLable5);
@@ -420,14 +420,14 @@ namespace Prod_FT1128Debugger
                 statusBar1.Items.Add(tbLable3);
 
                 // add Led status.
-                Ellipse myRegularPolygon = new Ellipse();
-                myRegularPolygon.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                myRegularPolygon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                myRegularPolygon.Width = 12;
-                myRegularPolygon.Height = 12;
-                myRegularPolygon.Fill = System.Windows.Media.Brushes.Green;
+                Ellipse ellStatusLed = new Ellipse();
+                ellStatusLed.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                ellStatusLed.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                ellStatusLed.Width = 12;
+                ellStatusLed.Height = 12;
+                ellStatusLed.Fill = System.Windows.Media.Brushes.Green;
                 da.AutoReverse = false;
-                statusBar1.Items.Add(myRegularPolygon);
+                statusBar1.Items.Add(ellStatusLed);
 
                 TextBlock tbLable5 = new TextBlock();
                 if (0 == (int)e.Result)
@@ -725,13 +725,13 @@ namespace Prod_FT1128Debugger
                     statusBar1.Items.Add(tbLableTitle);
 
                     // add Led status.
-                    Ellipse myRegularPolygon = new Ellipse();
-                    myRegularPolygon.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    myRegularPolygon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    myRegularPolygon.Width = 12;
-                    myRegularPolygon.Height = 12;
-                    myRegularPolygon.Fill = System.Windows.Media.Brushes.LightSeaGreen;
-                    statusBar1.Items.Add(myRegularPolygon);
+                    Ellipse ellStatusLed = new Ellipse();
+                    ellStatusLed.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                    ellStatusLed.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                    ellStatusLed.Width = 12;
+                    ellStatusLed.Height = 12;
+                    ellStatusLed.Fill = System.Windows.Media.Brushes.LightSeaGreen;
+                    statusBar1.Items.Add(ellStatusLed);
 
 
                     TextBlock tbLable2 = new TextBlock();
@@ -803,13 +803,13 @@ namespace Prod_FT1128Debugger
                                     statusBar1.Items.Add(tbLableTitle);
 
                                     // add Led status.
-                                    Ellipse myRegularPolygon = new Ellipse();
-                                    myRegularPolygon.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                                    myRegularPolygon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                    myRegularPolygon.Width = 12;
-                                    myRegularPolygon.Height = 12;
-                                    myRegularPolygon.Fill = System.Windows.Media.Brushes.Red;
-                                    statusBar1.Items.Add(myRegularPolygon);
+                                    Ellipse ellStatusLed = new Ellipse();
+                                    ellStatusLed.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                                    ellStatusLed.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                                    ellStatusLed.Width = 12;
+                                    ellStatusLed.Height = 12;
+                                    ellStatusLed.Fill = System.Windows.Media.Brushes.Red;
+                                    statusBar1.Items.Add(ellStatusLed);
 
                                     TextBlock tbLable2 = new TextBlock();
                                     tbLable2.Text = string.Format("Elaps Time:");
@@ -930,7 +930,7 @@ namespace Prod_FT1128Debugger
 
             // enable or disable corresponding mode menu item.
             InitTabCtrl(byTmp);
-            DisableModeSelection(bEnable);
+            EnableModeSelection(bEnable);
 
 
             // select  last mode.
@@ -965,7 +965,7 @@ namespace Prod_FT1128Debugger
                 EntryBypassTestmMode(m_byChipMode);
         }
 
-        int DisableModeSelection(bool bEnable)
+        int EnableModeSelection(bool bEnable)
         {
             radioButton_AutoMode1.IsEnabled = bEnable;
             radioButton_AutoMode2.IsEnabled = bEnable;
