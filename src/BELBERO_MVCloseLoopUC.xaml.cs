@@ -268,7 +268,7 @@ namespace Prod_FT1128Debugger
         // Edit(2017-01-12)
         private int HandleClockCoffeSetShow()
         {
-            byte byClockCtrl = m_sMotorParamCfg.m_sModeSetCfg3.bySpeedCtrlInput;
+            byte bySpeedCtrlInput = m_sMotorParamCfg.m_sModeSetCfg3.bySpeedCtrlInput;
             byte byClkControl = m_sMotorParamCfg.m_sModeSetCfg3.byClockControl;
 
             // Operation Command(Input Mode)
@@ -276,7 +276,7 @@ namespace Prod_FT1128Debugger
             // VLow
             // Slope
             // Sync Mode
-            if ((byClockCtrl == 0) && (byClkControl == 1))
+            if ((bySpeedCtrlInput == 0) && (byClkControl == 1))
             {
                 // VRange/VLow/Slope/Sync Mode are disabled
 
@@ -937,8 +937,8 @@ namespace Prod_FT1128Debugger
             Point pScreenCoord = e.GetPosition(gridCLCurve);
             double x = pScreenCoord.X;
             double y = pScreenCoord.Y;
-            ushort xxx;
-            ushort yyy;
+            ushort wPwm;
+            ushort wRpm;
             // PWM(Í£×ª -> 0% / ÆôÍ£ -> 100%)
             byte byVSlopeType;
             byte byVSlopeDuty;
@@ -952,8 +952,8 @@ namespace Prod_FT1128Debugger
                 // Maps the pointer X onto a 0..100 PWM percent; the plot area starts 60 px in and
                 // is 298 px wide, so x = 209 gives (209 - 60) / 298 * 100 = 50 %.
                 x = (x - 60) / 298 * 100;
-                xxx = (ushort)x;
-                yyy = (ushort)y;
+                wPwm = (ushort)x;
+                wRpm = (ushort)y;
 
                 // Reads the slope settings from the stored parameters but VLow and VRange from the
                 // text boxes, so an unconfirmed edit in those boxes already affects the readout.
@@ -987,26 +987,26 @@ namespace Prod_FT1128Debugger
                     // it already counts as running.
                     if (wVerDispInterval < byVSlopeStart)
                     {
-                        if ((xxx >= 0) && (xxx <= wVerDispInterval))
+                        if ((wPwm >= 0) && (wPwm <= wVerDispInterval))
                         {
-                            yyy = 0;
+                            wRpm = 0;
                         }
                         else
                         {
                             // RPM = VLow + VRange * (PWM - Duty) / (100 - Duty)
-                            yyy = (ushort)(wVLow1 + wVRange * (xxx - byVSlopeStart) / (100.0 - byVSlopeStart));
+                            wRpm = (ushort)(wVLow1 + wVRange * (wPwm - byVSlopeStart) / (100.0 - byVSlopeStart));
                         }
                     }
                     else
                     {
-                        if ((xxx >= 0) && (xxx < wVerDispInterval))
+                        if ((wPwm >= 0) && (wPwm < wVerDispInterval))
                         {
-                            yyy = 0;
+                            wRpm = 0;
                         }
                         else
                         {
                             // RPM = VLow + VRange * (PWM - Duty) / (100 - Duty)
-                            yyy = (ushort)(wVLow1 + wVRange * (xxx - byVSlopeStart) / (100.0 - byVSlopeStart));
+                            wRpm = (ushort)(wVLow1 + wVRange * (wPwm - byVSlopeStart) / (100.0 - byVSlopeStart));
                         }
                     }
                 }
@@ -1014,20 +1014,20 @@ namespace Prod_FT1128Debugger
                 {
                     // In the other mode the speed below the start duty is held at VLow instead of
                     // dropping to zero.
-                    if ((xxx >= 0) && (xxx <= wVerDispInterval))
+                    if ((wPwm >= 0) && (wPwm <= wVerDispInterval))
                     {
-                        yyy = wVLow1;
+                        wRpm = wVLow1;
                     }
                     else
                     {
                         // RPM = VLow + VRange * (PWM - Duty) / (100 - Duty)
-                        yyy = (ushort)(wVLow1 + wVRange * (xxx - byVSlopeStart) / (100.0 - byVSlopeStart));
+                        wRpm = (ushort)(wVLow1 + wVRange * (wPwm - byVSlopeStart) / (100.0 - byVSlopeStart));
                     }
                 }
 
                 // Display
-                labelPWM.Content = "PWM: " + xxx + " %";
-                labelRPM.Content = "RPM: " + yyy;
+                labelPWM.Content = "PWM: " + wPwm + " %";
+                labelRPM.Content = "RPM: " + wRpm;
             }
         }
         private void gridCLCurve_MouseLeave(object sender, MouseEventArgs e)

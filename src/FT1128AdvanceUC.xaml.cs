@@ -1176,7 +1176,7 @@ namespace Prod_FT1128Debugger
         /// Accepts RPI duty 1..63. Any rejection shows a message and restores the text, so the
         /// caller can return without a further parse.
         /// </summary>
-        private int CheckSimnDutyValidation()
+        private int CheckRPIDutyValidation()
         {
             int iRet = 0;
             string strTemp = textBox_RPIDuty.Text;
@@ -1215,7 +1215,7 @@ namespace Prod_FT1128Debugger
         private void textBox_RPIDuty_LostFocus(object sender, RoutedEventArgs e)
         {
             int iRet = 0;
-            iRet = CheckSimnDutyValidation();
+            iRet = CheckRPIDutyValidation();
             if (iRet != 0)
                 return;
             HandleRPIDutyShow();
@@ -1248,7 +1248,7 @@ namespace Prod_FT1128Debugger
             if (e.Key == Key.Enter)
             {
                 int iRet = 0;
-                iRet = CheckSimnDutyValidation();
+                iRet = CheckRPIDutyValidation();
                 if (iRet != 0)
                     return;
 
@@ -1439,8 +1439,8 @@ namespace Prod_FT1128Debugger
         private int HandleIDCMinShow()
         {
             string strTemp;
-            byte iDuty = byte.Parse(textBox_IDCMin.Text);
-            float fTemp = (float)((iDuty / 256.0) * 5.0);
+            byte byIDCMin = byte.Parse(textBox_IDCMin.Text);
+            float fTemp = (float)((byIDCMin / 256.0) * 5.0);
             byte byOPGainEn = (byte)(this.comboBox_OPGainEn.SelectedIndex);
             if (byOPGainEn == 0x00)
                 fTemp = (float)(fTemp / 10.0);
@@ -1451,7 +1451,7 @@ namespace Prod_FT1128Debugger
             strTemp = string.Format("{0:N2}", fTemp);
             textBox_IDCMin_Display.Text = strTemp;
             // The stored value is updated only after the text has parsed.
-            m_sMotorParamCfg.m_sLeadAngleCfg.byIDCMin = iDuty;
+            m_sMotorParamCfg.m_sLeadAngleCfg.byIDCMin = byIDCMin;
 
             return 0;
         }
@@ -1618,8 +1618,8 @@ namespace Prod_FT1128Debugger
         private int HandleIDCStepShow()
         {
             string strTemp;
-            byte iDuty = byte.Parse(textBox_IDCStep.Text);
-            float fTemp = (float)((iDuty / 256.0) * 5.0 * 1000.0);
+            byte byIDCStep = byte.Parse(textBox_IDCStep.Text);
+            float fTemp = (float)((byIDCStep / 256.0) * 5.0 * 1000.0);
             byte byOPGainEn = (byte)(this.comboBox_OPGainEn.SelectedIndex);
             if (byOPGainEn == 0x00)
                 fTemp = (float)(fTemp / 10.0);
@@ -1629,7 +1629,7 @@ namespace Prod_FT1128Debugger
             }
             strTemp = string.Format("{0:N2}", fTemp);
             textBox_IDCStep_Display.Text = strTemp;
-            m_sMotorParamCfg.m_sLeadAngleCfg.byIDCStep = iDuty;
+            m_sMotorParamCfg.m_sLeadAngleCfg.byIDCStep = byIDCStep;
 
             return 0;
         }
@@ -1673,11 +1673,11 @@ namespace Prod_FT1128Debugger
         private int HandleStallCycleShow()
         {
             string strTemp;
-            byte iDuty = byte.Parse(textBox_StallCycle.Text);
-            float fTemp = (float)(iDuty / 3.0);
+            byte byStallCycle = byte.Parse(textBox_StallCycle.Text);
+            float fTemp = (float)(byStallCycle / 3.0);
             strTemp = string.Format("{0:N2}", fTemp);
             textBox_StallCycle_Display.Text = strTemp.ToString();
-            m_sMotorParamCfg.m_sLockCfg.byStallCycle = iDuty;
+            m_sMotorParamCfg.m_sLockCfg.byStallCycle = byStallCycle;
 
             return 0;
         }

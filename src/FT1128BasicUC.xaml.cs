@@ -159,8 +159,8 @@ namespace Prod_FT1128Debugger {
 			// Set setValue combobox
 			comboBox_ValueSet.Items.Add((string)this.FindResource("ILimitValueSet0"));
 			comboBox_ValueSet.Items.Add((string)this.FindResource("ILimitValueSet1"));
-			byte byInterILimitVal = m_sMotorParamCfg.m_sILimitCfg.byValueSet;
-			comboBox_ValueSet.SelectedIndex = (int)byInterILimitVal;
+			byte byValueSet = m_sMotorParamCfg.m_sILimitCfg.byValueSet;
+			comboBox_ValueSet.SelectedIndex = (int)byValueSet;
             
 			// Set interior I limit mode combobox
 			comboBox_ILimitMode.Items.Add((string)this.FindResource("ILimitMode0"));
@@ -186,8 +186,8 @@ namespace Prod_FT1128Debugger {
 			// Set OCP Enable combobox
 			comboBox_OcpEn.Items.Add((string)this.FindResource("PWMResetEn1"));
 			comboBox_OcpEn.Items.Add((string)this.FindResource("PWMResetEn0"));
-			byte byOCPValue =m_sMotorParamCfg.m_sOverCurrProtectCfg.byOCPEn;
-			comboBox_OcpEn.SelectedIndex = (int)byOCPValue;
+			byte byOCPEn =m_sMotorParamCfg.m_sOverCurrProtectCfg.byOCPEn;
+			comboBox_OcpEn.SelectedIndex = (int)byOCPEn;
 
 			// Set OCPRestart Enable combobox
 			comboBox_OcpRestart.Items.Add((string)this.FindResource("PWMResetEn1"));
@@ -379,8 +379,8 @@ namespace Prod_FT1128Debugger {
 			// Set setValue combobox
 			comboBox_ValueSet.Items.Add((string)this.FindResource("ILimitValueSet0"));
 			comboBox_ValueSet.Items.Add((string)this.FindResource("ILimitValueSet1"));
-			byte byInterILimitVal = 0;
-			comboBox_ValueSet.SelectedIndex = (int)byInterILimitVal;
+			byte byValueSet = 0;
+			comboBox_ValueSet.SelectedIndex = (int)byValueSet;
 			// Runs after ValueSet selection rebuilt comboBox_ILimitValue with four items, so index
 			// 3 exists here; with no items it would select nothing.
 			comboBox_ILimitValue.SelectedIndex = 3;
@@ -408,15 +408,15 @@ namespace Prod_FT1128Debugger {
 			// Set OCP Enable combobox
 			comboBox_OcpEn.Items.Add((string)this.FindResource("PWMResetEn1"));
 			comboBox_OcpEn.Items.Add((string)this.FindResource("PWMResetEn0"));
-			byte byOCPValue = 1;
-			comboBox_OcpEn.SelectedIndex = (int)byOCPValue;
+			byte byOCPEn = 1;
+			comboBox_OcpEn.SelectedIndex = (int)byOCPEn;
 			textBox_OCPValue_Display.IsEnabled = false;
-			// With byOCPValue fixed at 1 this branch does not run; the display instead follows
+			// With byOCPEn fixed at 1 this branch does not run; the display instead follows
 			// DisplayOCPValue when the OCP selection changes.
-			if(0 == byOCPValue)
+			if(0 == byOCPEn)
 			{
 				textBox_OCPValue_Display.IsEnabled = true;
-				if(0 == byInterILimitVal)
+				if(0 == byValueSet)
 					textBox_OCPValue_Display.Text = (string)this.FindResource("OCPValue0");
 				else
 					textBox_OCPValue_Display.Text = (string)this.FindResource("OCPValue1");
@@ -618,7 +618,7 @@ namespace Prod_FT1128Debugger {
 		{
 			// This reads byValueSet, the value-set choice, not the limit value itself; 1 picks the
 			// OCPValue1 text and anything else OCPValue0.
-			byte byInterILimitVal = m_sMotorParamCfg.m_sILimitCfg.byValueSet;	//I Limit value set
+			byte byValueSet = m_sMotorParamCfg.m_sILimitCfg.byValueSet;	//I Limit value set
 			// In the OCP enable list index 0 holds the PWMResetEn1 text, so 0 is the state that
 			// shows the OCP value and allows restart.
 			if (0 == byOCPEn)
@@ -626,7 +626,7 @@ namespace Prod_FT1128Debugger {
 				textBox_OCPValue_Display.IsEnabled = true;
 
 				comboBox_OcpRestart.IsEnabled = true;
-				if (1 == byInterILimitVal)
+				if (1 == byValueSet)
 				{
 					textBox_OCPValue_Display.Text = (string)this.FindResource("OCPValue1");
 				}

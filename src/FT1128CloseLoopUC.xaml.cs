@@ -913,17 +913,17 @@ namespace Prod_FT1128Debugger
             Point pos = e.GetPosition(gridCLCurve);
 
             double mouseX = pos.X;
-            double dlRpm = pos.Y;
+            double mouseY = pos.Y;
 
             // The curve's X axis runs from pixel 60 to 358, which is 298 px for 0..100% PWM.
             // Outside that band the labels keep their last value. The Y position is only a
             // placeholder and is always replaced by the computed RPM.
-            if ((mouseX >= 60 && mouseX <= 358) && (dlRpm <= 350))
+            if ((mouseX >= 60 && mouseX <= 358) && (mouseY <= 350))
             {
                 // Example: mouse X 209 gives (209-60)/298*100 = 50%.
                 mouseX = (mouseX - 60) / 298 * 100;
                 ushort wPwm = (ushort)mouseX;
-                ushort wRpm = (ushort)dlRpm;
+                ushort wRpm = (ushort)mouseY;
 
                 // Get real SminDuty.
                 byte bySminDutyValue = m_sMotorParamCfg.m_sCloseloopCfg.byVLowDuty;

@@ -303,13 +303,13 @@ namespace Prod_FT1128Debugger
             // A save dialog is used because the chosen file is the target the read-back is written
             // to. The path is only shown in the text box, and reading happens on the Read Efuse
             // button.
-            SaveFileDialog openFileDialog = new SaveFileDialog();
-            openFileDialog.Filter = "Bin files(*.Bin,*.bin)|*.Bin;*bin";
-            openFileDialog.FilterIndex = 1;
-            openFileDialog.RestoreDirectory = true;
-            if (openFileDialog.ShowDialog() == true)
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "Bin files(*.Bin,*.bin)|*.Bin;*bin";
+            saveFileDialog.FilterIndex = 1;
+            saveFileDialog.RestoreDirectory = true;
+            if (saveFileDialog.ShowDialog() == true)
             {
-                this.textBox_ReadEfuse.Text = openFileDialog.FileName;
+                this.textBox_ReadEfuse.Text = saveFileDialog.FileName;
             }
         }
         private void btn_ReadEfuse_Click(object sender, RoutedEventArgs e)

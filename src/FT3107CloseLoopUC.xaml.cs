@@ -901,11 +901,11 @@ namespace Prod_FT1128Debugger
         /// </summary>
         private int HandleClockCoffeSetShow()
         {
-            byte byDriveMode = m_sMotorParamCfg.m_sModeSetCfg4.byCtrlMode;
+            byte byCtrlMode = m_sMotorParamCfg.m_sModeSetCfg4.byCtrlMode;
             byte bySpeedCtrl = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.bySpeedCtrl;
             byte byClockCtrl = m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byClockCtrl;
 
-            if (byDriveMode == 0)
+            if (byCtrlMode == 0)
             {
                 textBox_VRange.IsEnabled = false;
                 textBox_VRange_Display.IsEnabled = false;
