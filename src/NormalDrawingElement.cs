@@ -30,7 +30,7 @@ namespace Prod_FT1128Debugger
         /// This pen has no brush, so the grid lines it draws take up their place in the drawing but
         /// show no colour.
         /// </summary>
-        public Pen whitePen = new Pen(null, DrawingConstants.PenThickness);
+        public Pen noColorPen = new Pen(null, DrawingConstants.PenThickness);
 
         public ParamStructureDef m_sMotorParamCfg { get; set; }
 
@@ -61,7 +61,7 @@ namespace Prod_FT1128Debugger
         /// Left margin in pixels where the y axis is drawn; it leaves room for the speed labels.
         /// Points are placed from this field, but the grid loop below uses a literal 60.
         /// </summary>
-        private byte byXZeroOffset30 = 60;
+        private byte byXZeroOffset = 60;
         #endregion
 
         #region drawing function
@@ -101,14 +101,14 @@ namespace Prod_FT1128Debugger
             yLineHeight = Math.Floor(RenderSize.Height);
 
             //y colomn
-            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset30, yLineHeight), new Point(xLineWidth, yLineHeight));
+            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset, yLineHeight), new Point(xLineWidth, yLineHeight));
             drawingContext.DrawLine(blackPen, new Point(xLineWidth, yLineHeight), new Point(xLineWidth - 5, yLineHeight - 3));
             drawingContext.DrawLine(blackPen, new Point(xLineWidth, yLineHeight), new Point(xLineWidth - 5, yLineHeight + 3));
 
             //x row
-            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset30, yLineHeight), new Point(byXZeroOffset30, 0));
-            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset30, 0), new Point(byXZeroOffset30 + 3, 5));
-            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset30, 0), new Point(byXZeroOffset30 - 3, 5));
+            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset, yLineHeight), new Point(byXZeroOffset, 0));
+            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset, 0), new Point(byXZeroOffset + 3, 5));
+            drawingContext.DrawLine(blackPen, new Point(byXZeroOffset, 0), new Point(byXZeroOffset - 3, 5));
 
 
 
@@ -120,24 +120,24 @@ namespace Prod_FT1128Debugger
             float fPercentRange = 100;
             // Duty maps onto x between the y axis at 60 and the shortened right edge: x = (right -
             // 60) * duty/100 + 60. For a right edge of 510, 12% gives 54 + 60 = 114.
-            stopStartPoint1 = new Point((xLineWidth - byXZeroOffset30) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight);
+            stopStartPoint1 = new Point((xLineWidth - byXZeroOffset) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight);
             // Screen y is inverted: 0 is the top, so the speed is scaled by yLineHeight and
             // subtracted from the bottom edge. With the defaults, 400/2500 of the plot height is
             // 0.16 of it above the axis.
-            stopEndPoint1 = new Point((xLineWidth - byXZeroOffset30) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax));
+            stopEndPoint1 = new Point((xLineWidth - byXZeroOffset) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax));
             drawingContext.DrawLine(blackPen, stopStartPoint1, stopEndPoint1);
 
-            stopStartPoint2 = new Point((xLineWidth - byXZeroOffset30) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax));
+            stopStartPoint2 = new Point((xLineWidth - byXZeroOffset) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax));
             stopEndPoint2 = new Point(xLineWidth, yLineHeight - yLineHeight * (this.wStopVlowVRange / this.fStopVLowVRangeMax));
             drawingContext.DrawLine(blackPen, stopStartPoint2, stopEndPoint2);
 
             Pen pen2 = new Pen(Brushes.Black, 1);
             pen2.DashStyle = new DashStyle(new System.Collections.Generic.List<double>() { 3, 6 }, 2);
-            drawingContext.DrawLine(pen2, new Point(byXZeroOffset30, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax)), new Point((xLineWidth - byXZeroOffset30) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax)));
+            drawingContext.DrawLine(pen2, new Point(byXZeroOffset, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax)), new Point((xLineWidth - byXZeroOffset) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (this.wStopVlow / this.fStopVLowVRangeMax)));
 
             pen2 = new Pen(Brushes.Black, 1);
             pen2.DashStyle = new DashStyle(new System.Collections.Generic.List<double>() { 3, 6 }, 2);
-            drawingContext.DrawLine(pen2, new Point(byXZeroOffset30, yLineHeight - yLineHeight * (this.wStopVlowVRange / this.fStopVLowVRangeMax)), new Point(xLineWidth, yLineHeight - yLineHeight * (this.wStopVlowVRange / this.fStopVLowVRangeMax)));
+            drawingContext.DrawLine(pen2, new Point(byXZeroOffset, yLineHeight - yLineHeight * (this.wStopVlowVRange / this.fStopVLowVRangeMax)), new Point(xLineWidth, yLineHeight - yLineHeight * (this.wStopVlowVRange / this.fStopVLowVRangeMax)));
 
             pen2 = new Pen(Brushes.Black, 1);
             pen2.DashStyle = new DashStyle(new System.Collections.Generic.List<double>() { 3, 6 }, 2);
@@ -147,22 +147,22 @@ namespace Prod_FT1128Debugger
             // When fRunVLowVRangeMax is 0 these float divisions give NaN or infinity, not an
             // exception. A fully zero run setting therefore draws nothing visible for the run
             // lines.
-            runStartPoint1 = new Point(byXZeroOffset30, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax));
-            runEndPoint1 = new Point((xLineWidth - byXZeroOffset30) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax));
+            runStartPoint1 = new Point(byXZeroOffset, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax));
+            runEndPoint1 = new Point((xLineWidth - byXZeroOffset) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax));
             drawingContext.DrawLine(blackPen, runStartPoint1, runEndPoint1);
 
-            runStartPoint2 = new Point((xLineWidth - byXZeroOffset30) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax));
+            runStartPoint2 = new Point((xLineWidth - byXZeroOffset) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax));
             runEndPoint2 = new Point(xLineWidth, yLineHeight - yLineHeight * (this.wRunVlowVRange / this.fRunVLowVRangeMax));
             drawingContext.DrawLine(blackPen, runStartPoint2, runEndPoint2);
 
 
             pen2 = new Pen(Brushes.Black, 1);
             pen2.DashStyle = new DashStyle(new System.Collections.Generic.List<double>() { 3, 6 }, 2);
-            drawingContext.DrawLine(pen2, new Point((xLineWidth - byXZeroOffset30) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight), new Point((xLineWidth - byXZeroOffset30) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax)));
+            drawingContext.DrawLine(pen2, new Point((xLineWidth - byXZeroOffset) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight), new Point((xLineWidth - byXZeroOffset) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (this.wRunVlow / this.fRunVLowVRangeMax)));
 
             pen2 = new Pen(Brushes.Black, 1);
             pen2.DashStyle = new DashStyle(new System.Collections.Generic.List<double>() { 3, 6 }, 2);
-            drawingContext.DrawLine(pen2, new Point(byXZeroOffset30, yLineHeight - yLineHeight * (this.wRunVlowVRange / this.fRunVLowVRangeMax)), new Point(xLineWidth, yLineHeight - yLineHeight * (this.wRunVlowVRange / this.fRunVLowVRangeMax)));
+            drawingContext.DrawLine(pen2, new Point(byXZeroOffset, yLineHeight - yLineHeight * (this.wRunVlowVRange / this.fRunVLowVRangeMax)), new Point(xLineWidth, yLineHeight - yLineHeight * (this.wRunVlowVRange / this.fRunVLowVRangeMax)));
 
             pen2 = new Pen(Brushes.Black, 1);
             pen2.DashStyle = new DashStyle(new System.Collections.Generic.List<double>() { 3, 6 }, 2);
@@ -180,7 +180,7 @@ namespace Prod_FT1128Debugger
             // The length 10 matches "Speed(RPM)". If the text is changed, this length must be
             // changed with it, or part of the text stays at size 32.
             m_FormattedText.SetFontSize(13.333333333333332, 0, 10);
-            Point pnt1 = new Point(byXZeroOffset30 + 3, 0);
+            Point pnt1 = new Point(byXZeroOffset + 3, 0);
             drawingContext.DrawText(m_FormattedText, pnt1);
 
 
@@ -209,13 +209,13 @@ namespace Prod_FT1128Debugger
             if (this.fRunSminDutyHyster == 0)
             {
                 strText = this.fStopSminDutyHyster + "%";
-                pnt1 = new Point((xLineWidth - byXZeroOffset30) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset30 - 10, yLineHeight);
+                pnt1 = new Point((xLineWidth - byXZeroOffset) * (this.fStopSminDutyHyster / fPercentRange) + byXZeroOffset - 10, yLineHeight);
                 strAxis(drawingContext, strText, pnt1);
             }
             else
             {
                 strText = this.fRunSminDutyHyster + "%";
-                pnt1 = new Point((xLineWidth - byXZeroOffset30) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset30 - 10, yLineHeight);
+                pnt1 = new Point((xLineWidth - byXZeroOffset) * (this.fRunSminDutyHyster / fPercentRange) + byXZeroOffset - 10, yLineHeight);
                 strAxis(drawingContext, strText, pnt1);
             }
 
@@ -256,11 +256,11 @@ namespace Prod_FT1128Debugger
                 // hyster) * VRange + Vlow. With the defaults (12, 1600, 400) this gives 38/88*1600
                 // + 400 ≈ 1090, truncated to ushort.
                 ushort wOutVstart_stop = (ushort)((fXPercent - this.fStopSminDutyHyster) / (fPercentRange - this.fStopSminDutyHyster) * wStopVRange + this.wStopVlow);
-                Point startPoint1 = new Point(byXZeroOffset30, yLineHeight - yLineHeight * (wOutVstart_stop / this.fStopVLowVRangeMax));
-                Point endPoint1 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (wOutVstart_stop / this.fStopVLowVRangeMax));
+                Point startPoint1 = new Point(byXZeroOffset, yLineHeight - yLineHeight * (wOutVstart_stop / this.fStopVLowVRangeMax));
+                Point endPoint1 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (wOutVstart_stop / this.fStopVLowVRangeMax));
                 drawingContext.DrawLine(pen2, startPoint1, endPoint1);
-                Point startPoint2 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (wOutVstart_stop / this.fStopVLowVRangeMax));
-                Point endPoint2 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight);
+                Point startPoint2 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (wOutVstart_stop / this.fStopVLowVRangeMax));
+                Point endPoint2 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight);
                 drawingContext.DrawLine(pen2, startPoint2, endPoint2);
 
 
@@ -269,7 +269,7 @@ namespace Prod_FT1128Debugger
                 // = 0, so only the run label is affected, not the drawn guide.
                 ushort wOutVstart_run = (ushort)((fXPercent - this.fRunSminDutyHyster) / (fPercentRange - this.fRunSminDutyHyster) * wRunVRange + this.wRunVlow);
                 string strXpercent = fXPercent + "%";
-                pnt1 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight - 15);
+                pnt1 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight - 15);
                 strAxis(drawingContext, strXpercent, pnt1);
 
 
@@ -295,15 +295,15 @@ namespace Prod_FT1128Debugger
                 ushort wOutVstart_stop = (ushort)((fXPercent - this.fStopSminDutyHyster) / (fPercentRange - this.fStopSminDutyHyster) * wStopVRange + this.wStopVlow);
                 ushort wOutVstart_run = (ushort)((fXPercent - this.fRunSminDutyHyster) / (fPercentRange - this.fRunSminDutyHyster) * wRunVRange + this.wRunVlow);
 
-                Point startPoint1 = new Point(byXZeroOffset30, yLineHeight - yLineHeight * (wOutVstart_run / this.fRunVLowVRangeMax));
-                Point endPoint1 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (wOutVstart_run / this.fRunVLowVRangeMax));
+                Point startPoint1 = new Point(byXZeroOffset, yLineHeight - yLineHeight * (wOutVstart_run / this.fRunVLowVRangeMax));
+                Point endPoint1 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (wOutVstart_run / this.fRunVLowVRangeMax));
                 drawingContext.DrawLine(pen2, startPoint1, endPoint1);
-                Point startPoint2 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight - yLineHeight * (wOutVstart_run / this.fRunVLowVRangeMax));
-                Point endPoint2 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight);
+                Point startPoint2 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight - yLineHeight * (wOutVstart_run / this.fRunVLowVRangeMax));
+                Point endPoint2 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight);
                 drawingContext.DrawLine(pen2, startPoint2, endPoint2);
 
                 string strXpercent = fXPercent + "%";
-                pnt1 = new Point((xLineWidth - byXZeroOffset30) * (fXPercent / fPercentRange) + byXZeroOffset30, yLineHeight - 15);
+                pnt1 = new Point((xLineWidth - byXZeroOffset) * (fXPercent / fPercentRange) + byXZeroOffset, yLineHeight - 15);
                 strAxis(drawingContext, strXpercent, pnt1);
 
 
@@ -332,7 +332,7 @@ namespace Prod_FT1128Debugger
                 // stays sharp and is not blurred across two rows.
                 drawingContext.PushGuidelineSet(new System.Windows.Media.GuidelineSet(null, new double[] 
                 { endPoint.Y - DrawingConstants.HalfOfPenThickness, endPoint.Y + DrawingConstants.HalfOfPenThickness }));
-                drawingContext.DrawLine(whitePen, startPoint, endPoint);
+                drawingContext.DrawLine(noColorPen, startPoint, endPoint);
                 drawingContext.Pop();
 
                 startPoint.Offset(0, height);

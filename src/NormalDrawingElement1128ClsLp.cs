@@ -14,7 +14,7 @@ namespace Prod_FT1128Debugger
         public Pen blackPen = new Pen(Brushes.Black, DrawingConstants.PenThickness);
         public Pen redPen = new Pen(Brushes.Black, DrawingConstants.PenThickness);
 
-        public Pen whitePen = new Pen(null, DrawingConstants.PenThickness);
+        public Pen noColorPen = new Pen(null, DrawingConstants.PenThickness);
 
         public double xLineWidth;
         public double yLineHeight;
@@ -323,8 +323,8 @@ namespace Prod_FT1128Debugger
                 // Snaps each grid line to pixel edges about its y so the thin line does not blur
                 // over two device pixels.
                 dct.PushGuidelineSet(new GuidelineSet(null, new double[] { (p2.Y - DrawingConstants.HalfOfPenThickness), (p2.Y + DrawingConstants.HalfOfPenThickness) }));
-                // whitePen has no brush, so these grid lines draw nothing visible.
-                dct.DrawLine(whitePen, p1, p2);
+                // noColorPen has no brush, so these grid lines draw nothing visible.
+                dct.DrawLine(noColorPen, p1, p2);
                 dct.Pop();
 
                 p1.Offset(0, ySegHeight);
