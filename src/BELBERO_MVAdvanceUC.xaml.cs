@@ -1219,7 +1219,7 @@ namespace Prod_FT1128Debugger
                 val = (float)(byDisplay / 256.0 * 5);
                 if (byOPGain == 0)
                 {
-                    val = (float)(val / 10);
+                    val = val / 10;
                 }
                 else
                 {
@@ -1364,7 +1364,7 @@ namespace Prod_FT1128Debugger
                 val = (float)(byDisplay / 256.0 * 5 * 1000);
                 if (byOPGain == 0)
                 {
-                    val = (float)(val / 10);
+                    val = val / 10;
                 }
                 else
                 {

@@ -374,7 +374,7 @@ namespace Prod_FT1128Debugger
                 MessageBox.Show("file path is empty, please specify a bin file name to readback");
                 return;
             }
-            label_EfuseStatus.Content = ((string)"Status1:20%...");
+            label_EfuseStatus.Content = "Status1:20%...";
             uint dwAddrStart = 0;
             // This reads 128 * 8 = 1024 bytes starting at address 0.
             uint dwLen = (128*8);
@@ -386,13 +386,13 @@ namespace Prod_FT1128Debugger
                 return;
             }
             Thread.Sleep(10);
-            label_EfuseStatus.Content = ((string)"Status1:50%...");
+            label_EfuseStatus.Content = "Status1:50%...";
             
             // log efuse data updated to txt
             iRet = mainWindow.WriteEfuse2Bin(false, szFilePath);
             if (iRet != 0)
             {
-                label_EfuseStatus.Content = ((string)"Status1:70%...Log efuse fail");
+                label_EfuseStatus.Content = "Status1:70%...Log efuse fail";
                 return;
             }
             // 刷新确认字节是否正确
@@ -400,9 +400,9 @@ namespace Prod_FT1128Debugger
             // The value is shown as four uppercase hex digits with a 0x prefix, so a value of 6699
             // appears as 0x1A2B.
             string szCodeCheck = string.Format("0x{0:X4}", mainWindow.m_wTgtSrcVal);
-            label_readEfuseAdmin.Content = (string)(szCodeCheck);
+            label_readEfuseAdmin.Content = szCodeCheck;
 
-            label_EfuseStatus.Content = ((string)"Status1:100%.Read efuse successfully");
+            label_EfuseStatus.Content = "Status1:100%.Read efuse successfully";
 
             // 记录读取的efuse到文本文件
             mainWindow.LogReadEfueToTxt();

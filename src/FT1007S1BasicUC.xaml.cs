@@ -896,7 +896,7 @@ namespace Prod_FT1128Debugger
             // overwrites byLAFixedEn.
             if (byTemp != 0xFF)
             {
-                this.m_sMotorParamCfg.m_sLeadAngleCfg2.byLAFixedEn = (byte)byTemp;
+                this.m_sMotorParamCfg.m_sLeadAngleCfg2.byLAFixedEn = byTemp;
 
                 //when LA mode set "fixed LA mode", the engineer also want to know the LA Min/Max value display is disable.
                 if (this.m_sMotorParamCfg.m_sLeadAngleCfg2.byExtLaFixedEn == 0)

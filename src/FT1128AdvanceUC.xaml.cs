@@ -589,7 +589,7 @@ namespace Prod_FT1128Debugger
             byte byLAMax = m_sMotorParamCfg.m_sLeadAngleCfg.byLAMax;
             // textBox_LATotal must already hold a number. float.Parse throws on empty or
             // non-numeric text, which is why callers set that text before calling this method.
-            float fLatermChange = (float)(float.Parse(textBox_LATotal.Text));
+            float fLatermChange = float.Parse(textBox_LATotal.Text);
 
             UInt16 iLATotalAngle = 0;
 

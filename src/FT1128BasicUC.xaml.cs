@@ -222,7 +222,7 @@ namespace Prod_FT1128Debugger {
 				// List entries are 1 to 16 while the stored value is the index, so stored 1 means
 				// two pole pairs.
 				strTemp = (i+1).ToString();
-				comboBox_PolePair.Items.Add((string)strTemp);
+				comboBox_PolePair.Items.Add(strTemp);
 			}
 			comboBox_PolePair.SelectedIndex = (int)m_sMotorParamCfg.m_sMotroHallParamCfg.byPolePair;
 
@@ -453,7 +453,7 @@ namespace Prod_FT1128Debugger {
 			for (i = 0; i < 16; i++)
 			{
 				strTemp = (i+1).ToString();
-				comboBox_PolePair.Items.Add((string)strTemp);
+				comboBox_PolePair.Items.Add(strTemp);
 			}
 			// Index 1 is the entry "2", so the default is two pole pairs.
 			comboBox_PolePair.SelectedIndex = 1;

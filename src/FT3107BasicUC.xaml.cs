@@ -245,7 +245,7 @@ namespace Prod_FT1128Debugger
             for (i = 1; i < 64; i++)
             {
                 string str = i.ToString();
-                comboBox_SkewSet.Items.Add((string)str);
+                comboBox_SkewSet.Items.Add(str);
             }
 
 
@@ -537,7 +537,7 @@ namespace Prod_FT1128Debugger
             for (i = 1; i < 64; i++)
             {
                 string str = i.ToString();
-                comboBox_SkewSet.Items.Add((string)str);
+                comboBox_SkewSet.Items.Add(str);
             }
 
 

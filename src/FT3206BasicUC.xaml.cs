@@ -247,8 +247,8 @@ namespace Prod_FT1128Debugger
             // parameter set through its key, focus or conversion handlers.
             textBox_StallZcpWindow.Text = m_sMotorParamCfg.m_sMotorParamHwCfg.byStallZcpWindow.ToString();
 
-            cmb_PwmSampleEn.Items.Add((string)"Disable");
-            cmb_PwmSampleEn.Items.Add((string)"Enable");
+            cmb_PwmSampleEn.Items.Add("Disable");
+            cmb_PwmSampleEn.Items.Add("Enable");
             cmb_PwmSampleEn.SelectedIndex = m_sMotorParamCfg.m_sMotorParamHwCfg.byPwmSampleEn;
 
             InitStatusReg();
@@ -416,8 +416,8 @@ namespace Prod_FT1128Debugger
 
             textBox_StallZcpWindow.Text = "2";
 
-            cmb_PwmSampleEn.Items.Add((string)"Disable");
-            cmb_PwmSampleEn.Items.Add((string)"Enable");
+            cmb_PwmSampleEn.Items.Add("Disable");
+            cmb_PwmSampleEn.Items.Add("Enable");
             cmb_PwmSampleEn.SelectedIndex = 0;
 
             // The text boxes have no selection handlers, so this call is what stores their
@@ -529,7 +529,7 @@ namespace Prod_FT1128Debugger
         /// </summary>
         public int EnableAllControls(bool bChecked)
         {
-            Settings.Default.CurrentMode = (byte)m_byCurrentMode;
+            Settings.Default.CurrentMode = m_byCurrentMode;
 
             cmb_ZaiboFreq.IsEnabled = bChecked;
             cmb_HighSpeedMode.IsEnabled = bChecked;
@@ -557,7 +557,7 @@ namespace Prod_FT1128Debugger
             // whatever state it already had.
             if (bChecked)
             {
-                if (comboBox_NoRestart.SelectedIndex == (int)1)
+                if (comboBox_NoRestart.SelectedIndex == 1)
                 {
                     cmb_DuZhuanRestartCnt.IsEnabled = true;
                 }
@@ -573,7 +573,7 @@ namespace Prod_FT1128Debugger
             // it.
             if (bChecked)
             {
-                if (comboBox_Uvlo.SelectedIndex == (int)1)
+                if (comboBox_Uvlo.SelectedIndex == 1)
                 {
                     cmb_UnderVolDuZhuan.IsEnabled = false;
                 }
