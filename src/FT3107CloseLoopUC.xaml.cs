@@ -1692,11 +1692,8 @@ namespace Prod_FT1128Debugger
 
                     // Both labels show whole numbers, because the duty and RPM values were already
                     // truncated to ushort above.
-                    string labelPWM = "PWM: " + wXPos.ToString() + " %";
-                    string labelRPM = "RPM: " + wYPos.ToString();
-                    
-                    this.labelPWM.Content = labelPWM;
-                    this.labelRPM.Content = labelRPM;
+                    this.labelPWM.Content = "PWM: " + wXPos.ToString() + " %";
+                    this.labelRPM.Content = "RPM: " + wYPos.ToString();
 
 
                 }

@@ -135,11 +135,9 @@ namespace Prod_FT1128Debugger
             saveFileDialog1.FilterIndex = 1;
             //设置打开文件对话框URL记忆
             saveFileDialog1.RestoreDirectory = true;
-            Microsoft.Win32.SaveFileDialog sf = saveFileDialog1;
-            bool? res = true;
-            if (sf.ShowDialog() == res)
+            if (saveFileDialog1.ShowDialog() == true)
             {
-                textBox_ReadEfuse.Text = sf.FileName;
+                textBox_ReadEfuse.Text = saveFileDialog1.FileName;
             }
         }
 

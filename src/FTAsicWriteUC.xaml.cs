@@ -158,8 +158,7 @@ namespace Prod_FT1128Debugger
             fileDialog.FilterIndex = 1;
             fileDialog.RestoreDirectory = true;
 
-            bool? IsDown = true;
-            if (fileDialog.ShowDialog() == IsDown)
+            if (fileDialog.ShowDialog() == true)
             {
                 textBox_CodeFile.Text = fileDialog.FileName;
                 iret = mainWindow.btnOpenBinFile(fileDialog.FileName);

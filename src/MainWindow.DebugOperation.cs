@@ -77,8 +77,7 @@ namespace Prod_FT1128Debugger
             }
 
             // A failed parameter calculation returns 1 before any bin file is written.
-            bool bResult = CaclulateParam(byDebugMode);
-            bMatch = bResult;
+            bMatch = CaclulateParam(byDebugMode);
             if (!bMatch) { return (1); }
 
             nRet = 1;
