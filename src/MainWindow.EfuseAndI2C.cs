@@ -26,7 +26,7 @@ namespace Prod_FT1128Debugger
         /// </summary>
         public UInt16 crc16(Byte[] buf, UInt16 length)
         {
-            UInt16 crc = 0xFFFF;
+            UInt16 crc = CRC_SEED;
             UInt16 t = 0;
             UInt16 temp;
             UInt16 d = 0;
@@ -39,9 +39,9 @@ namespace Prod_FT1128Debugger
                 temp = (UInt16)(crc ^ t);
                 crc <<= 1;
                 t <<= 1;
-                // The mask constant decides which bit of crc ^ t triggers the XOR with 0x1021.
-                // Changing it changes every checksum that is compared against the chip.
-                if ((temp & DBT_DEVICEARRIVAL) != 0) crc ^= 0x1021;
+                // The top bit of crc ^ t triggers the XOR with the polynomial. Changing the mask
+                // changes every checksum that is compared against the chip.
+                if ((temp & 0x8000) != 0) crc ^= POLY16;
 
             }
             return crc;

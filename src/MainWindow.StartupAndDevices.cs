@@ -96,11 +96,11 @@ namespace Prod_FT1128Debugger
             byte byTestMode = 0;
             if (byInitStata == 1)
             {
-                byTestMode = 4;
+                byTestMode = (byte)DllDebuggerAPI.E_DebStep.ENTRY_I2C;
             }
             if (byInitStata == 2) //exit
             {
-                byTestMode = 5;
+                byTestMode = (byte)DllDebuggerAPI.E_DebStep.EXIT_I2C;
             }
             bool bRet;
             bRet = CheckDeviceConnection();
@@ -534,7 +534,7 @@ namespace Prod_FT1128Debugger
 
                     switch (iFlag)
                     {
-                        case 0x8000://DBT_DEVICEARRIVAL: // device plug in.
+                        case DBT_DEVICEARRIVAL: // device plug in.
                             // On arrival, i32Flag is set to 1 only if a removable drive is
                             // present; it is overwritten from the DLL device count below.
                             System.IO.DriveInfo[] dri = System.IO.DriveInfo.GetDrives();
@@ -548,7 +548,7 @@ namespace Prod_FT1128Debugger
                                 }
                             }
                             break;
-                        case 0x8004://DBT_DEVICEREMOVALCOMPLETE // device removal complete
+                        case DBT_DEVICEREMOVECOMPLETE: // device removal complete
                             i32Flag = 2;
                             break;
                     }
