@@ -225,7 +225,7 @@ namespace Prod_FT1128Debugger
                 wCRCVal = 0x00;
                 // For this family the CRC covers only the first 0x80 bytes. Bits written above
                 // offset 127 in the buffer are not protected by it.
-                wCRCVal = crc16( m_byEfuseArr, 0x80 );
+                wCRCVal = crc16( m_byEfuseArr, SelectChipDevPage2Window.DBG_DATA_LEN_FT3206 );
                 // The CRC is stored low byte first, at offset 518, with the high byte at 519.
                 m_byEfuseArr[ 518 ] = (byte)( wCRCVal & 0x00FF );//CRC
                 m_byEfuseArr[ 519 ] = (byte)( ( wCRCVal & 0xFF00 ) >> 0x08 );
@@ -906,7 +906,7 @@ namespace Prod_FT1128Debugger
                 m_byEfuseArr[ 517 ] = (byte)'7';
 
                 wCRCVal = 0x00;
-                wCRCVal = crc16( m_byEfuseArr, 0x100 );
+                wCRCVal = crc16( m_byEfuseArr, SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO );
                 m_byEfuseArr[ 518 ] = (byte)( wCRCVal & 0x00FF );//CRC
                 m_byEfuseArr[ 519 ] = (byte)( ( wCRCVal & 0xFF00 ) >> 0x08 );
 
@@ -1395,7 +1395,7 @@ namespace Prod_FT1128Debugger
                 m_byEfuseArr[ 517 ] = (byte)'8';
 
                 wCRCVal = 0x00;
-                wCRCVal = crc16( m_byEfuseArr, 0x100 );
+                wCRCVal = crc16( m_byEfuseArr, SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO );
                 m_byEfuseArr[ 518 ] = (byte)( wCRCVal & 0x00FF );//CRC
                 m_byEfuseArr[ 519 ] = (byte)( ( wCRCVal & 0xFF00 ) >> 0x08 );
 
@@ -1861,7 +1861,7 @@ namespace Prod_FT1128Debugger
                 m_byEfuseArr[ 517 ] = (byte)'7';
 
                 wCRCVal = 0x00;
-                wCRCVal = crc16( m_byEfuseArr, 0x100 );
+                wCRCVal = crc16( m_byEfuseArr, SelectChipDevPage2Window.DBG_DATA_LEN_FT3107 );
                 m_byEfuseArr[ 518 ] = (byte)( wCRCVal & 0x00FF );//CRC
                 m_byEfuseArr[ 519 ] = (byte)( ( wCRCVal & 0xFF00 ) >> 0x08 );
 

@@ -588,15 +588,15 @@ namespace Prod_FT1128Debugger
             // cover 256.
             if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
-                efs = new Byte[128];
-                for (iRes = 0; iRes < 128; iRes++)
+                efs = new Byte[SelectChipDevPage2Window.DBG_DATA_LEN_FT3206];
+                for (iRes = 0; iRes < SelectChipDevPage2Window.DBG_DATA_LEN_FT3206; iRes++)
                 {
                     if (iRes >= 14)
                         efs[iRes] = m_byReadEfuseArr[iRes];
                     else
                         efs[iRes] = 0;
                 }
-                wCrc16Val = crc16(efs, 128);
+                wCrc16Val = crc16(efs, SelectChipDevPage2Window.DBG_DATA_LEN_FT3206);
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
@@ -612,39 +612,39 @@ namespace Prod_FT1128Debugger
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
-                efs = new Byte[256];
-                for (iRes = 0; iRes < 256; iRes++)
+                efs = new Byte[SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO];
+                for (iRes = 0; iRes < SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO; iRes++)
                 {
                     if (iRes >= 14)
                         efs[iRes] = m_byReadEfuseArr[iRes];
                     else
                         efs[iRes] = 0;
                 }
-                wCrc16Val = crc16(efs, 256);
+                wCrc16Val = crc16(efs, SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO);
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
-                efs = new Byte[256];
-                for (iRes = 0; iRes < 256; iRes++)
+                efs = new Byte[SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO];
+                for (iRes = 0; iRes < SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO; iRes++)
                 {
                     if (iRes >= 14)
                         efs[iRes] = m_byReadEfuseArr[iRes];
                     else
                         efs[iRes] = 0;
                 }
-                wCrc16Val = crc16(efs, 256);
+                wCrc16Val = crc16(efs, SelectChipDevPage2Window.DBG_DATA_LEN_BELBERO);
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
             {
-                efs = new Byte[256];
-                for (iRes = 0; iRes < 256; iRes++)
+                efs = new Byte[SelectChipDevPage2Window.DBG_DATA_LEN_FT3107];
+                for (iRes = 0; iRes < SelectChipDevPage2Window.DBG_DATA_LEN_FT3107; iRes++)
                 {
                     if (iRes >= 14)
                         efs[iRes] = m_byReadEfuseArr[iRes];
                     else
                         efs[iRes] = 0;
                 }
-                wCrc16Val = crc16(efs, 256);
+                wCrc16Val = crc16(efs, SelectChipDevPage2Window.DBG_DATA_LEN_FT3107);
             }
 
             // This CRC is stored as the source value. AsicVerifyBtn computes m_wVerifyCrcVal the

@@ -139,7 +139,7 @@ namespace Prod_FT1128Debugger
                 // mode 8 case cannot be reached from this handler.
                 if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
                 {
-                    wEfuseSize = 128;
+                    wEfuseSize = SelectChipDevPage2Window.DBG_DATA_LEN_FT3206;
                 }
                 else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
                 {
