@@ -98,23 +98,23 @@ namespace Prod_FT1128Debugger
 
             if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3206)
             {
-                byIdx = 0x07;
+                byIdx = SelectChipDevPage2Window.EFUSE_FT3206;
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT1128)
             {
-                byIdx = 0x08;
+                byIdx = SelectChipDevPage2Window.EFUSE_FT1128;
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_HV)
             {
-                byIdx = 0x09;
+                byIdx = SelectChipDevPage2Window.EFUSE_BELBERO_HV;
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_BELBERO_MV)
             {
-                byIdx = 0x0a;
+                byIdx = SelectChipDevPage2Window.EFUSE_BELBERO_MV;
             }
             else if (m_byChipMode == SelectChipDevPage2Window.EFUSE_FT3107)
             {
-                byIdx = 0x0b;
+                byIdx = SelectChipDevPage2Window.EFUSE_FT3107;
             }
 
             return 0;
