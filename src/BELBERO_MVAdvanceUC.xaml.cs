@@ -700,18 +700,10 @@ namespace Prod_FT1128Debugger
 
                 // A run/stop flag of 1 marks a switch into M mode. The index moves up by one so
                 // the same cycle value stays selected, for example F index 0 ("2") becomes M index
-                // 1 ("2"). Index 0 becomes 1 as well. Both flags are then cleared so the shift happens
-                // only once.
+                // 1 ("2"). Both flags are then cleared so the shift happens only once.
                 if (byRunStopChFlag1 == 1 || byRunStopChFlag2 == 1)     // reset index to default
                 {
-                    if (byRPICycle == 0)
-                    {
-                        byRPICycle = 1;
-                    }
-                    else
-                    {
-                        byRPICycle += 1;
-                    }
+                    byRPICycle += 1;
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg3.byRunStopChFlag = 0;
                     m_sMotorParamCfg.m_sCloseloopCfg3.byRunStopChFlag = 0;
                 }

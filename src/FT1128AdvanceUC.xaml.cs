@@ -861,13 +861,10 @@ namespace Prod_FT1128Debugger
                 }
                 // A RunStopChFlag of 1 marks a switch into FG mode. The index is moved up by one
                 // because the FG list has an extra "0" entry at the front. Example: RD index 3
-                // ("8") becomes FG index 4 ("8"). Index 0 becomes 1.
+                // ("8") becomes FG index 4 ("8").
                 if ((bySpdCmdSel == 0x01) || (byCloopCmdSel == 0x01))
                 {
-                    if (byRPICycle == 0x00)
-                        byRPICycle = 0x01;
-                    else
-                        byRPICycle = (byte)(byRPICycle + 1);
+                    byRPICycle = (byte)(byRPICycle + 1);
                     // Both flags are cleared so the shift happens only once per mode change.
                     // Without this, every refresh would move the selection up one more step.
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byRunStopChFlag = 0x00;

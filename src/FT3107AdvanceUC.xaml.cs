@@ -853,11 +853,10 @@ namespace Prod_FT1128Debugger
                 }
                 // Flag value 1 marks a switch into increase mode. The same cycle value now sits
                 // one index higher, so the index is shifted up by one. Example: 6 was index 2 in
-                // the decrease list and is index 3 here. Index 0 becomes 1.
+                // the decrease list and is index 3 here.
                 if ((byRunStopChFlag1 == 1) || (byRunStopChFlag2 == 1))
                 {
-                    if (byRPICycle == 0) byRPICycle = 1;
-                    else byRPICycle = (byte)(byRPICycle + 1);
+                    byRPICycle = (byte)(byRPICycle + 1);
 
                     //clean the flag
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg4.byRunStopChFlag = 0;
