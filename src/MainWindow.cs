@@ -122,9 +122,7 @@ namespace Prod_FT1128Debugger
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byVSpeedRangeSet = commonConfigSetting.m_byVSpeedRangeSet;
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byClockCtrl = commonConfigSetting.m_byClockCtrl;
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySkewSet = commonConfigSetting.m_bySkewSet;
-                    // Two source fields are written one after the other into bySminDuty, so
-                    // bySminDuty ends up holding m_bySminDuty.
-                    m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySminDuty = commonConfigSetting.m_byEfsSminEn;
+                    m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byEfsSminEn = commonConfigSetting.m_byEfsSminEn;
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySminDuty = commonConfigSetting.m_bySminDuty;
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.bySminMode = commonConfigSetting.m_bySminMode;
                     m_sMotorParamCfg.m_sSpeedCtrlSetCfg.byPWMResetEn = commonConfigSetting.m_byPWMResetEn;
