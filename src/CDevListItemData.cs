@@ -15,12 +15,12 @@ namespace Prod_FT1128Debugger
         public enum E_MEMACC
         {
             /// <summary>
-            /// Values are fixed codes rather than a sequence, so keep each number as it stands when
-            /// adding or reordering members.
+            /// Values are fixed codes, so keep each number as it stands when adding or reordering
+            /// members.
             /// </summary>
             eMemAcc_AREA_DATA   = 0x01,
             eMemAcc_AREA_IDATA  = 0x02,
-            eMemAcc_AREA_XDATA  = 0x13,
+            eMemAcc_AREA_XDATA  = 0x03,
             eMemAcc_AREA_SFR    = 0x04,
             eMemAcc_AREA_CODE   = 0x05
         }
